@@ -793,7 +793,7 @@ namespace KotHBot {
 					this.millisecondsLeft = 0;
 					this.timeLabel.Text = "--:--.-";
 				}
-				if(this.HostStatus == MainWindow.HostStatus.Server) {
+				if(this.HostStatus != MainWindow.HostStatus.Client) {
 					pendingNewMarks.Clear();
 					this.mainWindow.updatePendingChanges();
 					koth.Questions[index].Properties.BeenAsked = false;

@@ -162,7 +162,7 @@ namespace KotHBot
                 case EnumSpecialMessages.WhisperMessage:
                     {
                         // Normal user message, time stamp between user name and message text
-                        if (InitSettings.GetSingle().Timestamp == InitSettings.TimestampSetting.None)
+                        if (InitSettings.GetSingle().Timestamp == InitSettings.TimestampSetting.AfterName)
                         {
                             mesg = "<" + Sender + "> " + timeAsString + " " + displayText;
                         }
@@ -188,7 +188,7 @@ namespace KotHBot
                 case EnumSpecialMessages.EnteredRoom:
                 case EnumSpecialMessages.LeftRoom:
                     {
-                        if (InitSettings.GetSingle().Timestamp == InitSettings.TimestampSetting.None)
+                        if (InitSettings.GetSingle().Timestamp == InitSettings.TimestampSetting.AfterName)
                         {
                             mesg = mesg + " " + timeAsString;
                         }

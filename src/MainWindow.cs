@@ -1,0 +1,907 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Media;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using KotHBot.Dialogs;
+using KotHBot.UserControls;
+
+namespace KotHBot
+{
+    /// <summary>
+    /// The MDI main window: holds the current KotH, the KotH in progress and its windows, the side
+    /// panel that runs it, and the menus that reach every dialog.
+    /// </summary>
+    public partial class MainWindow : Form
+    {
+        public const string PROGRAM_NAME = "KotHBot";
+        public const double VERSION_NUMBER = 1.0;
+        public static string settingsFilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KotHBot.settings");
+        public static SoundPlayer beepLow, beepHigh;
+
+        public enum HostStatus { Selfrun, Server, Client }
+
+        private HostStatus host;
+        private KotH koth;
+        private KotHInProgress kip;
+        private ChatWindow answerWindow;
+        private ListViewColumnSorter sorter;
+        private bool showLeaderboard;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            InitSettings.init();
+            host = HostStatus.Selfrun;
+            showLeaderboard = true;
+            sorter = new ListViewColumnSorter(this);
+            beepLow = loadSound("beepLow.wav");
+            beepHigh = loadSound("beepHigh.wav");
+            nameBox.Text = InitSettings.GetSingle().LastNameUsed;
+            sidePanel.Width = InitSettings.GetSingle().PanelWidth;
+            layoutSidePanel();
+            updateMenus();
+            updateButtons();
+            Text = PROGRAM_NAME;
+        }
+
+        private static SoundPlayer loadSound(string name)
+        {
+            string path = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Sounds"), name);
+            return File.Exists(path) ? new SoundPlayer(path) : null;
+        }
+
+        #region properties
+
+        public HostStatus Host
+        {
+            get { return host; }
+        }
+
+        public ComboBox AskQuestionsComboBox
+        {
+            get { return questionsComboBox; }
+        }
+
+        public ChatWindow AnswerWindows
+        {
+            get { return answerWindow; }
+        }
+
+        public KotH CurrentKotH
+        {
+            get { return koth; }
+        }
+
+        public KotHInProgress KotHInProgress
+        {
+            get { return kip; }
+        }
+
+        /// <summary>
+        /// The name typed in the name box; a blank box gives null.
+        /// </summary>
+        public string UserName
+        {
+            get { return nameBox.Text.Trim().Length > 0 ? nameBox.Text.Trim() : null; }
+            set { nameBox.Text = value; }
+        }
+
+        #endregion
+
+        #region KotH files and editing
+
+        /// <summary>
+        /// Writes the program's name, the version and the KotH scrambled with KotH.encrypt.
+        /// </summary>
+        public static void saveKotHToFile(KotH k, string filename)
+        {
+            k.LastSavedTime = DateTime.Now;
+            KotH copy = (KotH)k.Clone();
+            copy.LastSavedTime = k.LastSavedTime;
+            copy.encrypt();
+            using (FileStream stream = new FileStream(filename, FileMode.Create))
+            {
+                BinaryWriter writer = new BinaryWriter(stream);
+                writer.Write(PROGRAM_NAME);
+                writer.Write(VERSION_NUMBER);
+                writer.Flush();
+                new BinaryFormatter().Serialize(stream, copy);
+            }
+        }
+
+        /// <summary>
+        /// Reads a file written by saveKotHToFile; throws InvalidDataException for any other file.
+        /// </summary>
+        public static KotH loadKotHFromFile(string filename)
+        {
+            using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read))
+            {
+                KotH k;
+                try
+                {
+                    BinaryReader reader = new BinaryReader(stream);
+                    if (!reader.ReadString().Equals(PROGRAM_NAME))
+                    {
+                        throw new InvalidDataException();
+                    }
+                    reader.ReadDouble();
+                    k = (KotH)new BinaryFormatter().Deserialize(stream);
+                }
+                catch (Exception)
+                {
+                    throw new InvalidDataException("The file \"" + Path.GetFileName(filename) + "\" is not a KotH file.");
+                }
+                k.decrypt();
+                return k;
+            }
+        }
+
+        private void openKotHMenuItem_Click(object sender, EventArgs e)
+        {
+            openFileDialog.Filter = "KotH Files|*.koth";
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    updateKotH(loadKotHFromFile(openFileDialog.FileName));
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Open KotH", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        private void saveKotHMenuItem_Click(object sender, EventArgs e)
+        {
+            if (koth == null)
+            {
+                MessageBox.Show("There is no KotH to save.", "Save KotH", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            saveFileDialog.Filter = "KotH Files|*.koth";
+            saveFileDialog.FileName = koth.Title + ".koth";
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    saveKotHToFile(koth, saveFileDialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Could not save the KotH: " + ex.Message, "Save KotH", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The editor's result becomes the current KotH; while a KotH runs, the running copy and
+        /// the participants get it too.
+        /// </summary>
+        public void updateKotH(KotH k)
+        {
+            if (kip != null)
+            {
+                KotH old = kip.Koth;
+                kip.Koth = k;
+                if (host == HostStatus.Server)
+                {
+                    sendKotHUpdate(old, k);
+                }
+            }
+            koth = k;
+            refreshQuestionList();
+            updateMenus();
+        }
+
+        /// <summary>
+        /// Opens the KotH editor as an MDI child, on a new KotH or on the current one (the running
+        /// copy while a KotH runs).
+        /// </summary>
+        public KotHEditor openKotHEditor(bool newKotH)
+        {
+            KotHEditor editor = new KotHEditor(newKotH ? null : (kip != null ? kip.Koth : koth), newKotH ? null : kip);
+            editor.MdiParent = this;
+            editor.Show();
+            return editor;
+        }
+
+        /// <summary>
+        /// True when the current KotH has no password or the given one is its password.
+        /// </summary>
+        public bool isKotHPasswordRight(string password)
+        {
+            return koth != null && (!koth.IsPassProtected || koth.Password.Equals(password));
+        }
+
+        private void newKotHMenuItem_Click(object sender, EventArgs e)
+        {
+            openKotHEditor(true);
+        }
+
+        private void editKotHMenuItem_Click(object sender, EventArgs e)
+        {
+            if (koth == null)
+            {
+                MessageBox.Show("There is no KotH to edit. Make a new one or open one first.", "Edit KotH", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (koth.IsPassProtected)
+            {
+                EnterPasswordDialog dialog = new EnterPasswordDialog(false);
+                if (dialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                if (!isKotHPasswordRight(dialog.Password))
+                {
+                    MessageBox.Show("The password is not correct.", "Edit KotH", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+            }
+            openKotHEditor(false);
+        }
+
+        private void saveProfileMenuItem_Click(object sender, EventArgs e)
+        {
+            if (koth != null)
+            {
+                new SaveResultsDialog(koth, null).ShowDialog();
+            }
+        }
+
+        private void saveResultsMenuItem_Click(object sender, EventArgs e)
+        {
+            if (kip != null)
+            {
+                new SaveResultsDialog(kip, null).ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Writes the log of the active chat window to the file.
+        /// </summary>
+        public void saveChatLog(ChatWindow window, string filename)
+        {
+            File.WriteAllText(filename, window.getFormattedLogString().Replace("\n", Environment.NewLine));
+        }
+
+        private void saveChatLogMenuItem_Click(object sender, EventArgs e)
+        {
+            ChatWindow window = ActiveMdiChild as ChatWindow;
+            if (window == null)
+            {
+                MessageBox.Show("Select a chat window first.", "Save Chat Log", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            saveFileDialog.Filter = "Text Files|*.txt";
+            saveFileDialog.FileName = "Chat Log.txt";
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    saveChatLog(window, saveFileDialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Could not save the chat log: " + ex.Message, "Save Chat Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        #endregion
+
+        #region running a KotH
+
+        private void selfRunMenuItem_Click(object sender, EventArgs e)
+        {
+            string problem = selfRun();
+            if (problem != null)
+            {
+                MessageBox.Show(problem, "Self-Run KotH", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        /// <summary>
+        /// Starts the current KotH for the user alone; returns why it cannot, or null.
+        /// </summary>
+        public string selfRun()
+        {
+            string problem = canStartKotH();
+            if (problem != null)
+            {
+                return problem;
+            }
+            Person player = new Person(UserName);
+            Person bot = new Person(PROGRAM_NAME, true);
+            answerWindow = new ChatWindow(false);
+            answerWindow.addNewChatTab(player.Name, bot, player);
+            kip = new KotHInProgress((KotH)koth.Clone(), answerWindow.getChatWithTabTitle(player.Name), bot, this);
+            kip.IsSelfRun = true;
+            kip.addPerson(player);
+            kip.TimeLabel = timeLabel;
+            showAnswerWindow();
+            kip.showStartingMessages(KotHInProgress.StartingBotMessages.Selfrun);
+            return null;
+        }
+
+        private string canStartKotH()
+        {
+            if (koth == null || koth.Questions.Count == 0)
+            {
+                return "Make or open a KotH with at least one question first.";
+            }
+            if (kip != null)
+            {
+                return "A KotH is already running.";
+            }
+            if (UserName == null)
+            {
+                return "Enter your name first.";
+            }
+            return null;
+        }
+
+        private void showAnswerWindow()
+        {
+            answerWindow.KothInProgress = kip;
+            answerWindow.Text = kip.Koth.Title;
+            answerWindow.MdiParent = this;
+            answerWindow.addNewTextEnteredDelegate(new TextEnteredDelegate(chatTextEntered));
+            answerWindow.Show();
+            refreshQuestionList();
+            redrawAllResultsDisplays();
+            updateMenus();
+        }
+
+        /// <summary>
+        /// What the user types in any chat box: lobby chat, an answer, a note or a command.
+        /// </summary>
+        public void chatTextEntered(object sender, string text)
+        {
+            ChatBox box = (ChatBox)sender;
+            if (box.IsLobby)
+            {
+                lobbyTextEntered(text);
+                return;
+            }
+            if (kip == null)
+            {
+                return;
+            }
+            ChatMessage cm = new ChatMessage(host == HostStatus.Server ? box.Host.Name : box.Answerer.Name, text);
+            cm.Koth = kip.Koth;
+            if (Util.isWhisperString(text))
+            {
+                cm.Special = ChatMessage.EnumSpecialMessages.WhisperMessage;
+            }
+            else if (host == HostStatus.Server)
+            {
+                cm.Special = ChatMessage.EnumSpecialMessages.HostMessage;
+            }
+            else if (kip.State == KotHInProgress.States.AskingQuestion)
+            {
+                cm.Special = ChatMessage.EnumSpecialMessages.AnsweringQuestion;
+                cm.QuestionIndex = kip.CurrentQuestionIndex;
+            }
+            box.addMessageToChat(cm);
+            if (host == HostStatus.Server)
+            {
+                sendToPerson(box.Answerer, new Message(Message.Types.ChatMessage, cm));
+            }
+            else if (host == HostStatus.Client)
+            {
+                sendToHost(new Message(Message.Types.ChatMessage, cm));
+            }
+            else if (cm.Special != ChatMessage.EnumSpecialMessages.WhisperMessage)
+            {
+                kip.processChatMessage(cm);
+            }
+        }
+
+        private void askQuestionButton_Click(object sender, EventArgs e)
+        {
+            askQuestion();
+        }
+
+        /// <summary>
+        /// Asks the question chosen in the side panel.
+        /// </summary>
+        public void askQuestion()
+        {
+            if (kip == null || questionsComboBox.SelectedIndex == -1 || kip.State == KotHInProgress.States.AskingQuestion)
+            {
+                return;
+            }
+            if (host == HostStatus.Server)
+            {
+                if (kip.State == KotHInProgress.States.TallyingAnswers)
+                {
+                    kip.askQuestion();
+                    return;
+                }
+                kip.TimeStillGoing = kip.Participants;
+                int index = questionsComboBox.SelectedIndex;
+                kip.askQuestion();
+                sendToParticipants(new Message(Message.Types.StartQuestion, index));
+            }
+            else
+            {
+                kip.askQuestion();
+            }
+        }
+
+        private void cancelQuestionButton_Click(object sender, EventArgs e)
+        {
+            cancelQuestion();
+        }
+
+        /// <summary>
+        /// Cancels the question being asked or tallied, or else the asked question chosen in the
+        /// side panel.
+        /// </summary>
+        public void cancelQuestion()
+        {
+            if (kip == null)
+            {
+                return;
+            }
+            int index = kip.CurrentQuestionIndex;
+            if (kip.State != KotHInProgress.States.AskingQuestion && kip.State != KotHInProgress.States.TallyingAnswers)
+            {
+                index = questionsComboBox.SelectedIndex;
+                if (index == -1 || !kip.QuestionsAsked.Contains(index))
+                {
+                    return;
+                }
+            }
+            kip.cancelQuestion(index);
+            if (host == HostStatus.Server)
+            {
+                sendToParticipants(new Message(Message.Types.CancelQuestion, index));
+            }
+            refreshQuestionList();
+            updateButtons();
+        }
+
+        private void endTimeButton_Click(object sender, EventArgs e)
+        {
+            endTime();
+        }
+
+        public void endTime()
+        {
+            if (kip == null || kip.State != KotHInProgress.States.AskingQuestion)
+            {
+                return;
+            }
+            if (host == HostStatus.Server)
+            {
+                sendToParticipants(new Message(Message.Types.EndTime));
+            }
+            kip.endTimer();
+        }
+
+        /// <summary>
+        /// Adds milliseconds to the clock of the question being asked (negative subtracts).
+        /// </summary>
+        public void addTime(int ms)
+        {
+            if (kip == null || kip.State != KotHInProgress.States.AskingQuestion)
+            {
+                return;
+            }
+            kip.addTimeToTimer(ms);
+            if (host == HostStatus.Server)
+            {
+                sendToParticipants(new Message(Message.Types.TimeAdded, ms));
+            }
+        }
+
+        /// <summary>
+        /// The KotH window is closing: the host ends the KotH for all, a participant leaves it.
+        /// </summary>
+        public void abortKotHInProgress()
+        {
+            if (kip == null)
+            {
+                return;
+            }
+            if (host == HostStatus.Server)
+            {
+                sendToParticipants(new Message(Message.Types.AbortKothInProgress));
+            }
+            else if (host == HostStatus.Client)
+            {
+                sendToHost(new Message(Message.Types.AbortKothInProgress));
+            }
+            kip.forceEnd();
+            kip = null;
+            answerWindow = null;
+            timeLabel.Text = "--:--.-";
+            refreshQuestionList();
+            redrawAllResultsDisplays();
+            updateMenus();
+        }
+
+        private void tiebreakersMenuItem_Click(object sender, EventArgs e)
+        {
+            if (kip == null)
+            {
+                return;
+            }
+            TiebreakerDialog dialog = new TiebreakerDialog(kip, host == HostStatus.Server);
+            dialog.ShowDialog();
+            if (dialog.HasChanged)
+            {
+                tiebreakersChanged();
+            }
+        }
+
+        /// <summary>
+        /// Tiebreakers were edited: redraw, and on the host tell the participants.
+        /// </summary>
+        public void tiebreakersChanged()
+        {
+            if (host == HostStatus.Server)
+            {
+                List<Tiebreaker> list = new List<Tiebreaker>();
+                foreach (Person p in kip.Participants)
+                {
+                    list.Add(new Tiebreaker(p.Name, p.KothResults.Tiebreaker));
+                }
+                sendToParticipants(new Message(Message.Types.TiebreakerUpdated, list));
+            }
+            redrawAllResultsDisplays();
+        }
+
+        private void viewPendingButton_Click(object sender, EventArgs e)
+        {
+            if (kip != null && host == HostStatus.Server)
+            {
+                new ViewPendingChangesDialog(kip.PendingChanges, kip.PendingNewMarks, kip.Koth).ShowDialog();
+            }
+        }
+
+        #endregion
+
+        #region side panel
+
+        /// <summary>
+        /// Fills the question list; asked questions are marked. The selection moves to the first
+        /// question not yet asked.
+        /// </summary>
+        private void refreshQuestionList()
+        {
+            KotH k = (kip != null) ? kip.Koth : koth;
+            int selected = questionsComboBox.SelectedIndex;
+            questionsComboBox.Items.Clear();
+            if (k == null)
+            {
+                updateButtons();
+                return;
+            }
+            int firstUnasked = -1;
+            for (int i = 0; i < k.Questions.Count; i++)
+            {
+                Question q = k.Questions[i];
+                bool asked = kip != null && q.Properties.BeenAsked;
+                if (!asked && firstUnasked == -1)
+                {
+                    firstUnasked = i;
+                }
+                string text = q.QuestionText.Replace('\n', ' ');
+                questionsComboBox.Items.Add(q.Properties.QuestionNumberString + ". " + (text.Length > 40 ? text.Substring(0, 40) + "..." : text) + (asked ? " [a]" : ""));
+            }
+            if (firstUnasked != -1)
+            {
+                questionsComboBox.SelectedIndex = firstUnasked;
+            }
+            else if (selected < k.Questions.Count)
+            {
+                questionsComboBox.SelectedIndex = selected;
+            }
+            updateButtons();
+        }
+
+        public void updateInterface_QuestionStarted(int index)
+        {
+            refreshQuestionList();
+            questionsComboBox.SelectedIndex = index;
+            redrawAllResultsDisplays();
+            updateButtons(true);
+        }
+
+        public void updateInterface_QuestionAsked(int index)
+        {
+            refreshQuestionList();
+            if (answerWindow != null)
+            {
+                answerWindow.questionDone();
+            }
+            redrawAllResultsDisplays();
+            updateButtons(false);
+        }
+
+        private void updateButtons()
+        {
+            updateButtons(kip != null && kip.State == KotHInProgress.States.AskingQuestion);
+        }
+
+        /// <summary>
+        /// Enables the side panel's buttons for the state of the KotH and this window's role.
+        /// </summary>
+        private void updateButtons(bool asking)
+        {
+            bool running = kip != null;
+            bool runs = running && host != HostStatus.Client;
+            askQuestionButton.Enabled = runs && !asking;
+            cancelQuestionButton.Enabled = runs;
+            endTimeButton.Enabled = addTimeButton.Enabled = subtractTimeButton.Enabled = runs && asking;
+            questionsComboBox.Enabled = runs;
+            submitMarksButton.Enabled = running && host == HostStatus.Server && !asking && kip.State == KotHInProgress.States.TallyingAnswers;
+            commitChangesButton.Enabled = viewPendingButton.Enabled = running && host == HostStatus.Server && kip.PendingChanges.Count + kip.PendingNewMarks.Count > 0;
+        }
+
+        public void updatePendingChanges()
+        {
+            commitChangesButton.Text = "Commit Changes (" + (kip == null ? 0 : kip.PendingChanges.Count) + ")";
+            updateButtons();
+        }
+
+        /// <summary>
+        /// Redraws the leaderboard, the response details and the answer windows' score boxes.
+        /// </summary>
+        public void redrawAllResultsDisplays()
+        {
+            leaderboardListView.ListViewItemSorter = null;
+            leaderboardListView.Items.Clear();
+            responseListView.Items.Clear();
+            if (kip != null)
+            {
+                List<KotHInProgress.QuestionResults> ranks = new List<KotHInProgress.QuestionResults>();
+                foreach (Person p in kip.Participants)
+                {
+                    ranks.Add(new KotHInProgress.QuestionResults(p.Name, p.KothResults.CurrentScore, p.KothResults.Tiebreaker));
+                }
+                ranks.Sort(KotHInProgress.QuestionResults.Compare);
+                for (int i = 0, rank = 1; i < ranks.Count && (showLeaderboard || host != HostStatus.Client); i++)
+                {
+                    if (i > 0 && (ranks[i].pts != ranks[i - 1].pts || ranks[i].tie != ranks[i - 1].tie))
+                    {
+                        rank = i + 1;
+                    }
+                    leaderboardListView.Items.Add(rank + ". " + ranks[i].name).SubItems.Add("" + ranks[i].pts);
+                }
+                sorter.updateHashtable(kip.Participants);
+                leaderboardListView.ListViewItemSorter = sorter;
+                leaderboardListView.Sort();
+                foreach (Person p in kip.Participants)
+                {
+                    int direct = p.KothResults.getDirectIndex(kip.CurrentQuestionIndex);
+                    if (direct >= 0 && direct < p.KothResults.QuestionResults.Count)
+                    {
+                        QuestionResults qr = p.KothResults.QuestionResults[direct];
+                        int correct = 0;
+                        for (int i = 0; i < qr.Scores.Count - 2; i++)
+                        {
+                            if (qr.Scores[i] > 0)
+                            {
+                                correct++;
+                            }
+                        }
+                        ListViewItem li = responseListView.Items.Add(p.Name);
+                        li.SubItems.Add(Util.getSignedString(qr.TotalScore));
+                        li.SubItems.Add(correct + " correct");
+                    }
+                }
+                if (answerWindow != null)
+                {
+                    answerWindow.redrawGroupBox();
+                }
+            }
+            leaderboardLabel.Visible = leaderboardBorder.Visible = showLeaderboard || host != HostStatus.Client;
+        }
+
+        /// <summary>
+        /// Places the leaderboard and the response details below the buttons at their set heights.
+        /// </summary>
+        private void layoutSidePanel()
+        {
+            int top = 268;
+            leaderboardLabel.Location = new System.Drawing.Point(6, top);
+            leaderboardBorder.Bounds = new System.Drawing.Rectangle(4, top + 16, sidePanel.ClientSize.Width - 8, InitSettings.GetSingle().LeaderboardHeight);
+            top = leaderboardBorder.Bottom + 6;
+            responseLabel.Location = new System.Drawing.Point(6, top);
+            responseBorder.Bounds = new System.Drawing.Rectangle(4, top + 16, sidePanel.ClientSize.Width - 8, InitSettings.GetSingle().ResponseHeight);
+        }
+
+        private void sideSplitter_SplitterMoved(object sender, SplitterEventArgs e)
+        {
+            setPanelWidth(sidePanel.Width);
+        }
+
+        #endregion
+
+        #region options
+
+        private void updateMenus()
+        {
+            InitSettings s = InitSettings.GetSingle();
+            afterNameMenuItem.Checked = s.Timestamp == InitSettings.TimestampSetting.AfterName;
+            beforeNameMenuItem.Checked = s.Timestamp == InitSettings.TimestampSetting.BeforeName;
+            noTimestampMenuItem.Checked = s.Timestamp == InitSettings.TimestampSetting.None;
+            normalFontMenuItem.Checked = s.Font == InitSettings.FontSetting.Normal;
+            largerFontMenuItem.Checked = s.Font == InitSettings.FontSetting.Larger;
+            largestFontMenuItem.Checked = s.Font == InitSettings.FontSetting.Largest;
+            beep10MenuItem.Checked = s.Beep10;
+            beep5MenuItem.Checked = s.Beep5;
+            showLeaderboardMenuItem.Checked = showLeaderboard;
+            showLeaderboardMenuItem.Enabled = host != HostStatus.Client;
+            runToLobbyMenuItem.Enabled = host == HostStatus.Server && kip == null;
+            selfRunMenuItem.Enabled = kip == null;
+            saveResultsMenuItem.Enabled = tiebreakersMenuItem.Enabled = kip != null;
+            viewPendingMenuItem.Enabled = kip != null && host == HostStatus.Server;
+            hostLobbyMenuItem.Enabled = connectMenuItem.Enabled = host == HostStatus.Selfrun && kip == null;
+            changeLobbyPasswordMenuItem.Enabled = host == HostStatus.Server;
+            newKotHMenuItem.Enabled = openKotHMenuItem.Enabled = kip == null;
+            editKotHMenuItem.Enabled = host != HostStatus.Client && (kip == null || !kip.IsSelfRun);
+        }
+
+        public void setTimestamp(InitSettings.TimestampSetting t)
+        {
+            InitSettings.GetSingle().Timestamp = t;
+            InitSettings.saveToFile();
+            updateMenus();
+        }
+
+        /// <summary>
+        /// Sets the font size and applies it to every open chat window.
+        /// </summary>
+        public void setFont(InitSettings.FontSetting f)
+        {
+            InitSettings.GetSingle().Font = f;
+            InitSettings.saveToFile();
+            foreach (Form child in MdiChildren)
+            {
+                if (child is ChatWindow)
+                {
+                    ((ChatWindow)child).fontChanged(f);
+                }
+            }
+            updateMenus();
+        }
+
+        public void setBeeps(bool beep10, bool beep5)
+        {
+            InitSettings.GetSingle().Beep10 = beep10;
+            InitSettings.GetSingle().Beep5 = beep5;
+            InitSettings.saveToFile();
+            updateMenus();
+        }
+
+        public void setPanelHeights(int response, int leaderboard)
+        {
+            InitSettings.GetSingle().ResponseHeight = response;
+            InitSettings.GetSingle().LeaderboardHeight = leaderboard;
+            InitSettings.saveToFile();
+            layoutSidePanel();
+        }
+
+        public void setPanelWidth(int width)
+        {
+            sidePanel.Width = width;
+            InitSettings.GetSingle().PanelWidth = width;
+            InitSettings.saveToFile();
+            layoutSidePanel();
+        }
+
+        private void resizeMenuItem_Click(object sender, EventArgs e)
+        {
+            ResizeDialog dialog = new ResizeDialog(InitSettings.GetSingle().ResponseHeight, InitSettings.GetSingle().LeaderboardHeight);
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                setPanelHeights(dialog.ResponseHeight, dialog.LeaderboardHeight);
+            }
+        }
+
+        private void nameBox_TextChanged(object sender, EventArgs e)
+        {
+            InitSettings.GetSingle().LastNameUsed = nameBox.Text.Trim();
+            InitSettings.saveToFile();
+        }
+
+        private void MainWindow_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            InitSettings.saveToFile();
+        }
+
+        #endregion
+
+        #region lobby
+
+        private void lobbyTextEntered(string text)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void sendToPerson(Person p, Message m)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void sendToHost(Message m)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void sendToParticipants(Message m)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void sendKotHUpdate(KotH old, KotH updated)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void sendMessageToEveryone(ChatMessage cm)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void sendMessageToRemoteServer(Message m)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void sendFinishedQuestionMessageToServer(int index)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void lobbyClosed()
+        {
+            throw new NotImplementedException();
+        }
+
+        private void runToLobbyMenuItem_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void submitMarksButton_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void commitChangesButton_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void showLeaderboardMenuItem_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void hostLobbyMenuItem_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void connectMenuItem_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void changeLobbyPasswordMenuItem_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        #endregion
+    }
+}
