@@ -5,6 +5,7 @@ using System.Media;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using KotHBot.Dialogs;
+using KotHBot.LocalRunClientServer;
 using KotHBot.UserControls;
 
 namespace KotHBot
@@ -28,10 +29,22 @@ namespace KotHBot
         private ChatWindow answerWindow;
         private ListViewColumnSorter sorter;
         private bool showLeaderboard;
+        private LobbyServer lobbyServer;
+        private LobbyClient lobbyClient;
+        private ChatWindow lobbyWindow;
+
+        /// <summary>
+        /// Tells the user what happened; asks for a password (true: the lobby's new password),
+        /// giving null when cancelled. Both open a box; tests replace them.
+        /// </summary>
+        public Action<string> Tell;
+        public Func<bool, string> AskPassword;
 
         public MainWindow()
         {
             InitializeComponent();
+            Tell = delegate(string text) { MessageBox.Show(this, text, PROGRAM_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information); };
+            AskPassword = showPasswordDialog;
             InitSettings.init();
             host = HostStatus.Selfrun;
             showLeaderboard = true;
@@ -822,47 +835,280 @@ namespace KotHBot
 
         #region lobby
 
+        /// <summary>
+        /// Hosts a lobby on this machine's port; returns why it cannot, or null.
+        /// </summary>
+        public string hostLobby(int port, string password)
+        {
+            if (UserName == null)
+            {
+                return "Enter your name first.";
+            }
+            Person me = new Person(UserName, true);
+            lobbyServer = new LobbyServer(this, me, password);
+            try
+            {
+                lobbyServer.start(port);
+            }
+            catch (Exception ex)
+            {
+                lobbyServer = null;
+                return "Could not open port " + port + ": " + ex.Message;
+            }
+            InitSettings.GetSingle().LastPortUsed = port;
+            InitSettings.saveToFile();
+            host = HostStatus.Server;
+            openLobbyWindow(me);
+            lobbyWindow.addPersonToLobby(me);
+            return null;
+        }
+
+        /// <summary>
+        /// Joins the lobby at that address; returns why it cannot, or null.
+        /// </summary>
+        public string connectToLobby(string ip, int port)
+        {
+            if (UserName == null)
+            {
+                return "Enter your name first.";
+            }
+            lobbyClient = new LobbyClient(this, UserName);
+            try
+            {
+                lobbyClient.connect(ip, port);
+            }
+            catch (Exception ex)
+            {
+                lobbyClient = null;
+                return "Could not connect to " + ip + ":" + port + ": " + ex.Message;
+            }
+            InitSettings.GetSingle().LastIPUsed = ip;
+            InitSettings.GetSingle().LastPortUsed = port;
+            InitSettings.saveToFile();
+            host = HostStatus.Client;
+            openLobbyWindow(new Person("", true));
+            return null;
+        }
+
+        private void openLobbyWindow(Person hostPerson)
+        {
+            lobbyWindow = new ChatWindow(false);
+            lobbyWindow.addNewChatTab("Lobby", hostPerson);
+            lobbyWindow.MdiParent = this;
+            lobbyWindow.addNewTextEnteredDelegate(new TextEnteredDelegate(chatTextEntered));
+            lobbyWindow.Show();
+            updateMenus();
+        }
+
+        public ChatWindow LobbyWindow
+        {
+            get { return lobbyWindow; }
+        }
+
+        public LobbyServer LobbyServer
+        {
+            get { return lobbyServer; }
+        }
+
+        public LobbyClient LobbyClient
+        {
+            get { return lobbyClient; }
+        }
+
+        public void showInLobby(ChatMessage cm)
+        {
+            if (lobbyWindow != null)
+            {
+                lobbyWindow.addMessageToChat("Lobby", cm);
+            }
+        }
+
         private void lobbyTextEntered(string text)
         {
-            throw new NotImplementedException();
+            string newName;
+            if (Util.isChangeUsernameString(text, out newName))
+            {
+                if (host == HostStatus.Client)
+                {
+                    lobbyClient.changeName(newName);
+                }
+                else if (!lobbyServer.renameHost(newName))
+                {
+                    ChatMessage refused = new ChatMessage(PROGRAM_NAME, "The name " + newName + " is already taken here.", true);
+                    refused.Special = ChatMessage.EnumSpecialMessages.BotMessage;
+                    showInLobby(refused);
+                }
+                else
+                {
+                    UserName = newName;
+                }
+                return;
+            }
+            ChatMessage cm = new ChatMessage(UserName, text, true);
+            if (host == HostStatus.Server)
+            {
+                cm.Special = ChatMessage.EnumSpecialMessages.HostMessage;
+            }
+            if (text.StartsWith("/me "))
+            {
+                cm.Special = ChatMessage.EnumSpecialMessages.SlashMe;
+                cm.Text = text.Substring(4);
+            }
+            showInLobby(cm);
+            if (host == HostStatus.Server)
+            {
+                sendMessageToEveryone(cm);
+            }
+            else
+            {
+                lobbyClient.send(new Message(Message.Types.ChatMessage, cm));
+            }
         }
 
         private void sendToPerson(Person p, Message m)
         {
-            throw new NotImplementedException();
+            lobbyServer.send(p, m);
         }
 
         private void sendToHost(Message m)
         {
-            throw new NotImplementedException();
+            lobbyClient.send(m);
         }
 
         private void sendToParticipants(Message m)
         {
-            throw new NotImplementedException();
-        }
-
-        private void sendKotHUpdate(KotH old, KotH updated)
-        {
-            throw new NotImplementedException();
+            lobbyServer.sendToAll(m, null);
         }
 
         public void sendMessageToEveryone(ChatMessage cm)
         {
-            throw new NotImplementedException();
+            sendToParticipants(new Message(Message.Types.ChatMessage, cm));
         }
 
         public void sendMessageToRemoteServer(Message m)
         {
-            throw new NotImplementedException();
         }
 
         public void sendFinishedQuestionMessageToServer(int index)
         {
+            sendToHost(new Message(Message.Types.FinishedAskingQuestion, index));
+        }
+
+        /// <summary>
+        /// The lobby window is closing: the host closes the lobby, a participant leaves it; a
+        /// running KotH window closes with it.
+        /// </summary>
+        public void lobbyClosed()
+        {
+            if (answerWindow != null)
+            {
+                answerWindow.ConfirmExit = false;
+                answerWindow.Close();
+            }
+            if (lobbyServer != null)
+            {
+                lobbyServer.close();
+            }
+            if (lobbyClient != null)
+            {
+                lobbyClient.leave();
+            }
+            lobbyServer = null;
+            lobbyClient = null;
+            lobbyWindow = null;
+            host = HostStatus.Selfrun;
+            updateMenus();
+            redrawAllResultsDisplays();
+        }
+
+        /// <summary>
+        /// The lobby ended from the other side (kicked, refused or dropped): the windows close and
+        /// the user is told why.
+        /// </summary>
+        public void lobbyEnded(string why)
+        {
+            if (lobbyWindow != null)
+            {
+                lobbyWindow.ConfirmExit = false;
+                lobbyWindow.Close();
+            }
+            if (why != null)
+            {
+                Tell(why);
+            }
+        }
+
+        private void hostLobbyMenuItem_Click(object sender, EventArgs e)
+        {
+            ConnectToDialog dialog = new ConnectToDialog(InitSettings.GetSingle().LastIPUsed, InitSettings.GetSingle().LastPortUsed, false);
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                string problem = dialog.RemoteHost ? hostThroughRelay(dialog.IPText, dialog.Port, dialog.Password) : hostLobby(dialog.Port, dialog.Password);
+                if (problem != null)
+                {
+                    Tell(problem);
+                }
+            }
+        }
+
+        private void connectMenuItem_Click(object sender, EventArgs e)
+        {
+            ConnectToDialog dialog = new ConnectToDialog(InitSettings.GetSingle().LastIPUsed, InitSettings.GetSingle().LastPortUsed, true);
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                string problem = connectToLobby(dialog.IPText, dialog.Port);
+                if (problem != null)
+                {
+                    Tell(problem);
+                }
+            }
+        }
+
+        private void changeLobbyPasswordMenuItem_Click(object sender, EventArgs e)
+        {
+            EnterPasswordDialog dialog = new EnterPasswordDialog(true);
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                changeLobbyPassword(dialog.Password);
+            }
+        }
+
+        /// <summary>
+        /// The lobby's password for the next participant who joins; null removes it.
+        /// </summary>
+        public void changeLobbyPassword(string password)
+        {
+            lobbyServer.Password = password;
+        }
+
+        private string showPasswordDialog(bool lobby)
+        {
+            EnterPasswordDialog dialog = new EnterPasswordDialog(lobby);
+            return dialog.ShowDialog(this) == DialogResult.OK ? (dialog.Password ?? "") : null;
+        }
+
+        private string hostThroughRelay(string ip, int port, string password)
+        {
             throw new NotImplementedException();
         }
 
-        public void lobbyClosed()
+        #endregion
+
+        #region KotH in a lobby
+
+        public void hostReceived(Person p, Message m)
+        {
+        }
+
+        public void clientReceived(Message m)
+        {
+        }
+
+        public void participantLeft(Person p, bool leftLobby)
+        {
+        }
+
+        private void sendKotHUpdate(KotH old, KotH updated)
         {
             throw new NotImplementedException();
         }
@@ -883,21 +1129,6 @@ namespace KotHBot
         }
 
         private void showLeaderboardMenuItem_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void hostLobbyMenuItem_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void connectMenuItem_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void changeLobbyPasswordMenuItem_Click(object sender, EventArgs e)
         {
             throw new NotImplementedException();
         }

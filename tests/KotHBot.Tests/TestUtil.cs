@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using KotHBot;
@@ -21,6 +25,7 @@ namespace KotHBot.Tests
                 InitSettings.reset();
                 InitSettings.saveToFile();
             }
+            InitSettings.GetSingle().Timestamp = InitSettings.TimestampSetting.None;
             MainWindow mw = new MainWindow();
             mw.Show();
             mw.UserName = name;
@@ -48,14 +53,37 @@ namespace KotHBot.Tests
             mw.Dispose();
         }
 
-        public static void WaitFor(Func<bool> condition, int milliseconds = 10000)
+        public static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// The names in the people list of a lobby window.
+        /// </summary>
+        public static string[] People(ChatWindow lobby)
+        {
+            ListBox list = lobby.ChatBoxes[0].Controls.OfType<ListBox>().First();
+            return list.Items.Cast<string>().ToArray();
+        }
+
+        public static string LobbyText(MainWindow mw)
+        {
+            return mw.LobbyWindow.ChatBoxes[0].getChatText();
+        }
+
+        public static void WaitFor(Func<bool> condition, int milliseconds = 10000, [CallerLineNumber] int line = 0)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
                 if (watch.ElapsedMilliseconds > milliseconds)
                 {
-                    throw new TimeoutException("Condition not met in " + milliseconds + " ms");
+                    throw new TimeoutException("Condition of line " + line + " not met in " + milliseconds + " ms");
                 }
                 Application.DoEvents();
                 Thread.Sleep(10);
