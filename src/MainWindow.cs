@@ -323,9 +323,9 @@ namespace KotHBot
         public string selfRun()
         {
             string problem = canStartKotH();
-            if (problem != null)
+            if (problem != null || host != HostStatus.Selfrun)
             {
-                return problem;
+                return problem ?? "Leave the lobby first.";
             }
             Person player = new Person(UserName);
             Person bot = new Person(PROGRAM_NAME, true);
@@ -350,6 +350,7 @@ namespace KotHBot
             {
                 return "A KotH is already running.";
             }
+
             if (UserName == null)
             {
                 return "Enter your name first.";
@@ -518,6 +519,11 @@ namespace KotHBot
         /// </summary>
         public void abortKotHInProgress()
         {
+            endKotH(true);
+        }
+
+        private void endKotH(bool tellOthers)
+        {
             if (kip == null)
             {
                 return;
@@ -526,7 +532,7 @@ namespace KotHBot
             {
                 sendToParticipants(new Message(Message.Types.AbortKothInProgress));
             }
-            else if (host == HostStatus.Client)
+            else if (host == HostStatus.Client && tellOthers)
             {
                 sendToHost(new Message(Message.Types.AbortKothInProgress));
             }
@@ -1096,41 +1102,341 @@ namespace KotHBot
 
         #region KotH in a lobby
 
-        public void hostReceived(Person p, Message m)
-        {
-        }
-
-        public void clientReceived(Message m)
-        {
-        }
-
-        public void participantLeft(Person p, bool leftLobby)
-        {
-        }
-
-        private void sendKotHUpdate(KotH old, KotH updated)
-        {
-            throw new NotImplementedException();
-        }
-
         private void runToLobbyMenuItem_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            string problem = runToLobby();
+            if (problem != null)
+            {
+                Tell(problem);
+            }
+        }
+
+        /// <summary>
+        /// Runs the current KotH to everyone in the hosted lobby; returns why it cannot, or null.
+        /// </summary>
+        public string runToLobby()
+        {
+            string problem = canStartKotH();
+            if (problem != null || host != HostStatus.Server)
+            {
+                return problem ?? "Host a lobby first.";
+            }
+            Person me = lobbyServer.HostPerson;
+            answerWindow = new ChatWindow(true);
+            kip = new KotHInProgress((KotH)koth.Clone(), lobbyWindow.ChatBoxes[0], me, this);
+            kip.IsSelfRun = false;
+            kip.TimeLabel = timeLabel;
+            foreach (Person p in lobbyServer.People)
+            {
+                if (p != me)
+                {
+                    kip.addPerson(p);
+                    answerWindow.addNewChatTab(p.Name, me, p);
+                }
+            }
+            showAnswerWindow();
+            kip.showStartingMessages(KotHInProgress.StartingBotMessages.Server);
+            foreach (Person p in kip.Participants)
+            {
+                sendKotHInProgress(p);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Sends a copy of the KotH in progress, its KotH scrambled, to one participant.
+        /// </summary>
+        private void sendKotHInProgress(Person p)
+        {
+            Message copy = Util.getBytesAsMessage(Util.getMessageAsBytes(new Message(Message.Types.NewKothInProgress, new NewKIPStruct(kip, showLeaderboard))));
+            ((NewKIPStruct)copy.Object).kip.Koth.encrypt();
+            sendToPerson(p, copy);
+        }
+
+        /// <summary>
+        /// A lobby member who joined while a KotH runs becomes a participant (one who left it gets
+        /// its own scores back).
+        /// </summary>
+        private void personJoinedKotH(Person p)
+        {
+            if (kip[p.Name] == null)
+            {
+                kip.addPerson(p);
+            }
+            kip.addPersonToTimeStillGoing(p);
+            answerWindow.addNewChatTab(p.Name, kip.Host, p);
+            sendKotHInProgress(p);
+            redrawAllResultsDisplays();
+        }
+
+        /// <summary>
+        /// What a participant sent the host about the KotH.
+        /// </summary>
+        public void hostReceived(Person p, Message m)
+        {
+            if (m.Type == Message.Types.ListOfAllChattersReceived)
+            {
+                if (kip != null)
+                {
+                    personJoinedKotH(p);
+                }
+                return;
+            }
+            if (kip == null || kip[p.Name] != p)
+            {
+                return;
+            }
+            switch (m.Type)
+            {
+                case Message.Types.ChatMessage:
+                    ChatMessage cm = (ChatMessage)m.Object;
+                    cm.Koth = kip.Koth;
+                    answerWindow.addMessageToChat(p.Name, cm);
+                    if (cm.Special == ChatMessage.EnumSpecialMessages.AnsweringQuestion && kip.isTimeStillGoing(p))
+                    {
+                        kip.processChatMessage(cm);
+                        redrawAllResultsDisplays();
+                    }
+                    break;
+                case Message.Types.FinishedAskingQuestion:
+                    if ((int)m.Object == kip.CurrentQuestionIndex)
+                    {
+                        kip.timeFinishedOnClient(p);
+                        updateButtons();
+                    }
+                    break;
+                case Message.Types.AbortKothInProgress:
+                    participantLeft(p, false);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// A participant left the KotH (or the lobby): one who has answered nothing is removed
+        /// everywhere.
+        /// </summary>
+        public void participantLeft(Person p, bool leftLobby)
+        {
+            if (kip == null || kip[p.Name] != p)
+            {
+                return;
+            }
+            kip.clientDisconnected(p);
+            bool answered = false;
+            foreach (QuestionResults qr in p.KothResults.QuestionResults)
+            {
+                answered |= qr.Scores.Exists(delegate(int score) { return score != 0; });
+            }
+            if (!answered)
+            {
+                kip.removePerson(p);
+                answerWindow.removeTab(p.Name);
+                sendToParticipants(new Message(Message.Types.DeleteUserFromKoth, p.Name));
+            }
+            redrawAllResultsDisplays();
+            updateButtons();
         }
 
         private void submitMarksButton_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            submitMarks();
+        }
+
+        /// <summary>
+        /// Makes the tallied marks of the question final, sends them to the participants and shows
+        /// the results.
+        /// </summary>
+        public void submitMarks()
+        {
+            if (kip == null || host != HostStatus.Server || kip.State != KotHInProgress.States.TallyingAnswers)
+            {
+                return;
+            }
+            List<QuestionResultsWithName> marks = new List<QuestionResultsWithName>();
+            foreach (QuestionResultsWithName qrn in kip.PendingNewMarks)
+            {
+                Person p = kip[qrn.name];
+                int direct = p == null ? -1 : p.KothResults.getDirectIndex(qrn.quesnum);
+                if (direct >= 0)
+                {
+                    p.KothResults.CurrentScore += qrn.totalChange - p.KothResults.QuestionResults[direct].TotalScore;
+                    qrn.qr.TotalScore = qrn.totalChange;
+                    p.KothResults.QuestionResults[direct] = qrn.qr;
+                    marks.Add(new QuestionResultsWithName(qrn.name, qrn.quesnum, qrn.qr));
+                }
+            }
+            kip.PendingNewMarks.Clear();
+            sendToParticipants(new Message(Message.Types.MarksForLastQuestion, marks));
+            kip.showResultsForLastQuestion();
+            updatePendingChanges();
         }
 
         private void commitChangesButton_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            commitChanges();
+        }
+
+        /// <summary>
+        /// Applies the pending changes to earlier questions here and on every participant.
+        /// </summary>
+        public void commitChanges()
+        {
+            if (kip == null || host != HostStatus.Server || kip.PendingChanges.Count == 0)
+            {
+                return;
+            }
+            List<QuestionResultsWithName> changes = new List<QuestionResultsWithName>();
+            foreach (QuestionResultsWithName qrn in kip.PendingChanges)
+            {
+                QuestionResultsWithName copy = new QuestionResultsWithName(qrn.name, qrn.quesnum, qrn.qr);
+                copy.totalChange = qrn.totalChange;
+                changes.Add(copy);
+            }
+            sendToParticipants(new Message(Message.Types.MarkChanges, changes));
+            kip.commitPendingChanges();
         }
 
         private void showLeaderboardMenuItem_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            showLeaderboard = !showLeaderboard;
+            if (kip != null && host == HostStatus.Server)
+            {
+                sendToParticipants(new Message(Message.Types.ToggleLeaderboard, showLeaderboard));
+            }
+            updateMenus();
+        }
+
+        /// <summary>
+        /// Sends participants the questions that the host's edit changed or added.
+        /// </summary>
+        private void sendKotHUpdate(KotH old, KotH updated)
+        {
+            KotHUpdate update = new KotHUpdate(new List<Question>(), new List<int>(), new List<Question>());
+            for (int i = 0; i < updated.Questions.Count; i++)
+            {
+                if (i >= old.Questions.Count)
+                {
+                    update.addToEnd.Add(updated.Questions[i]);
+                }
+                else if (!old.Questions[i].isEqual(updated.Questions[i]))
+                {
+                    update.updatedIndices.Add(i);
+                    update.updated.Add(updated.Questions[i]);
+                }
+            }
+            sendToParticipants(new Message(Message.Types.KothUpdates, update));
+        }
+
+        /// <summary>
+        /// What the host sent a participant about the KotH.
+        /// </summary>
+        public void clientReceived(Message m)
+        {
+            if (m.Type == Message.Types.NewKothInProgress)
+            {
+                joinKotH((NewKIPStruct)m.Object);
+                return;
+            }
+            if (kip == null)
+            {
+                return;
+            }
+            switch (m.Type)
+            {
+                case Message.Types.ChatMessage:
+                    ChatMessage cm = (ChatMessage)m.Object;
+                    cm.Koth = kip.Koth;
+                    answerWindow.ChatBoxes[0].addMessageToChat(cm);
+                    break;
+                case Message.Types.StartQuestion:
+                    int index = (int)m.Object;
+                    kip.askQuestion(index, kip.Koth.Questions[index].Properties.Time * 1000);
+                    break;
+                case Message.Types.TimeAdded:
+                    kip.addTimeToTimer((int)m.Object);
+                    break;
+                case Message.Types.EndTime:
+                    kip.endTimer();
+                    break;
+                case Message.Types.CancelQuestion:
+                    kip.cancelQuestion((int)m.Object);
+                    refreshQuestionList();
+                    break;
+                case Message.Types.MarksForLastQuestion:
+                    foreach (QuestionResultsWithName qrn in (List<QuestionResultsWithName>)m.Object)
+                    {
+                        Person p = kip[qrn.name];
+                        if (p == null)
+                        {
+                            p = new Person(qrn.name);
+                            kip.addPerson(p);
+                        }
+                        p.KothResults.addQuestionResult(qrn.quesnum, qrn.qr);
+                    }
+                    kip.showResultsForLastQuestion();
+                    break;
+                case Message.Types.MarkChanges:
+                    kip.commitPendingChanges((List<QuestionResultsWithName>)m.Object);
+                    break;
+                case Message.Types.KothUpdates:
+                    KotHUpdate update = (KotHUpdate)m.Object;
+                    for (int i = 0; i < update.updatedIndices.Count; i++)
+                    {
+                        kip.Koth.Questions[update.updatedIndices[i]] = update.updated[i];
+                    }
+                    kip.Koth.Questions.AddRange(update.addToEnd);
+                    kip.Koth = kip.Koth;
+                    refreshQuestionList();
+                    break;
+                case Message.Types.DeleteUserFromKoth:
+                    if (kip[(string)m.Object] != null)
+                    {
+                        kip.removePerson(kip[(string)m.Object]);
+                    }
+                    redrawAllResultsDisplays();
+                    break;
+                case Message.Types.ToggleLeaderboard:
+                    showLeaderboard = (bool)m.Object;
+                    redrawAllResultsDisplays();
+                    break;
+                case Message.Types.TiebreakerUpdated:
+                    foreach (Tiebreaker t in (List<Tiebreaker>)m.Object)
+                    {
+                        if (kip[t.name] != null)
+                        {
+                            kip[t.name].KothResults.Tiebreaker = t.tiebreaker;
+                        }
+                    }
+                    redrawAllResultsDisplays();
+                    break;
+                case Message.Types.AbortKothInProgress:
+                    ChatWindow window = answerWindow;
+                    endKotH(false);
+                    window.ConfirmExit = false;
+                    window.Close();
+                    Tell("The host has ended the KotH.");
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// A participant opens the KotH window of the KotH the host runs.
+        /// </summary>
+        private void joinKotH(NewKIPStruct s)
+        {
+            if (kip != null)
+            {
+                return;
+            }
+            kip = s.kip;
+            showLeaderboard = s.showLeaderboard;
+            kip.initNonSerialized();
+            string me = lobbyClient.Name;
+            answerWindow = new ChatWindow(false);
+            answerWindow.addNewChatTab(me, kip.Host, kip[me]);
+            kip.finishDeserialization(answerWindow.getChatWithTabTitle(me), timeLabel, this, true);
+            showAnswerWindow();
+            kip.processClientArrival();
         }
 
         #endregion
