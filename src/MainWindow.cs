@@ -6,6 +6,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using KotHBot.Dialogs;
 using KotHBot.LocalRunClientServer;
+using KotHBot.RemoteClientServer;
+using ALAZ.SystemEx.NetEx.SocketsEx;
 using KotHBot.UserControls;
 
 namespace KotHBot
@@ -32,6 +34,8 @@ namespace KotHBot
         private LobbyServer lobbyServer;
         private LobbyClient lobbyClient;
         private ChatWindow lobbyWindow;
+        private RelayHost relayHost;
+        private ListOfHostsDialog hostsDialog;
 
         /// <summary>
         /// Tells the user what happened; asks for a password (true: the lobby's new password),
@@ -40,11 +44,18 @@ namespace KotHBot
         public Action<string> Tell;
         public Func<bool, string> AskPassword;
 
+        /// <summary>
+        /// Shows the relay's hosts and gives the chosen host's name and password, or null when
+        /// cancelled. It opens a box; tests replace it.
+        /// </summary>
+        public Func<ListOfHostsDialog, string[]> ChooseHost;
+
         public MainWindow()
         {
             InitializeComponent();
             Tell = delegate(string text) { MessageBox.Show(this, text, PROGRAM_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information); };
             AskPassword = showPasswordDialog;
+            ChooseHost = showHostsDialog;
             InitSettings.init();
             host = HostStatus.Selfrun;
             showLeaderboard = true;
@@ -993,6 +1004,10 @@ namespace KotHBot
 
         public void sendMessageToRemoteServer(Message m)
         {
+            if (relayHost != null)
+            {
+                relayHost.send(m);
+            }
         }
 
         public void sendFinishedQuestionMessageToServer(int index)
@@ -1015,11 +1030,16 @@ namespace KotHBot
             {
                 lobbyServer.close();
             }
+            if (relayHost != null)
+            {
+                relayHost.close();
+            }
             if (lobbyClient != null)
             {
                 lobbyClient.leave();
             }
             lobbyServer = null;
+            relayHost = null;
             lobbyClient = null;
             lobbyWindow = null;
             host = HostStatus.Selfrun;
@@ -1084,7 +1104,14 @@ namespace KotHBot
         /// </summary>
         public void changeLobbyPassword(string password)
         {
-            lobbyServer.Password = password;
+            if (relayHost != null)
+            {
+                relayHost.send(new Message(Message.Types.PasswordChanged, password));
+            }
+            else
+            {
+                lobbyServer.Password = password;
+            }
         }
 
         private string showPasswordDialog(bool lobby)
@@ -1093,9 +1120,79 @@ namespace KotHBot
             return dialog.ShowDialog(this) == DialogResult.OK ? (dialog.Password ?? "") : null;
         }
 
-        private string hostThroughRelay(string ip, int port, string password)
+        /// <summary>
+        /// Hosts a lobby through the remote relay at that address; the lobby window opens once the
+        /// relay has registered the host. Returns why it cannot start, or null.
+        /// </summary>
+        public string hostThroughRelay(string ip, int port, string password)
         {
-            throw new NotImplementedException();
+            if (UserName == null)
+            {
+                return "Enter your name first.";
+            }
+            lobbyServer = new LobbyServer(this, new Person(UserName, true), null);
+            relayHost = new RelayHost(this, lobbyServer);
+            lobbyServer.Relay = relayHost;
+            try
+            {
+                relayHost.connect(ip, port, password);
+            }
+            catch (Exception ex)
+            {
+                lobbyServer = null;
+                relayHost = null;
+                return "Could not connect to the remote server at " + ip + ":" + port + ": " + ex.Message;
+            }
+            InitSettings.GetSingle().LastIPUsed = ip;
+            InitSettings.GetSingle().LastPortUsed = port;
+            InitSettings.saveToFile();
+            return null;
+        }
+
+        public void relayHostRegistered()
+        {
+            host = HostStatus.Server;
+            openLobbyWindow(lobbyServer.HostPerson);
+            lobbyWindow.addPersonToLobby(lobbyServer.HostPerson);
+        }
+
+        public void relayHostRefused()
+        {
+            string name = lobbyServer.HostPerson.Name;
+            relayHost.close();
+            relayHost = null;
+            lobbyServer = null;
+            Tell("The host name " + name + " is already in use on the remote server.");
+        }
+
+        /// <summary>
+        /// The relay's list of hosts: refreshes the open list, or lets the user choose a host.
+        /// </summary>
+        public void hostsListed(List<HostInfo> hosts, ISocketConnection connection)
+        {
+            if (hostsDialog != null)
+            {
+                hostsDialog.refreshList(hosts);
+                return;
+            }
+            hostsDialog = new ListOfHostsDialog(hosts, connection);
+            string[] choice = ChooseHost(hostsDialog);
+            hostsDialog = null;
+            if (choice == null)
+            {
+                lobbyEnded(null);
+                return;
+            }
+            lobbyClient.send(new Message(Message.Types.UsernamePassword, new UsernamePassword(lobbyClient.Name, choice[0], choice[1])));
+        }
+
+        private string[] showHostsDialog(ListOfHostsDialog dialog)
+        {
+            if (dialog.ShowDialog(this) != DialogResult.OK || dialog.SelectedHost == null)
+            {
+                return null;
+            }
+            return new string[] { dialog.SelectedHost.hostName, dialog.Password };
         }
 
         #endregion

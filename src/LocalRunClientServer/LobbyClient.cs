@@ -176,6 +176,12 @@ namespace KotHBot.LocalRunClientServer
                     mainWindow.LobbyWindow.removePersonFromLobby(new Person((string)m.Object));
                     showEnteredOrLeft((string)m.Object, ChatMessage.EnumSpecialMessages.LeftRoom);
                     break;
+                case Message.Types.ListOfHosts:
+                    mainWindow.hostsListed((List<HostInfo>)m.Object, connection);
+                    break;
+                case Message.Types.HostNameBad:
+                    mainWindow.lobbyEnded("That host is not on the remote server any more.");
+                    break;
                 case Message.Types.KickYourself:
                     mainWindow.lobbyEnded("The host has closed the lobby.");
                     break;

@@ -16,6 +16,7 @@ namespace KotHBot.LocalRunClientServer
         private Dictionary<Person, MessagesReceived> messagesReceived;
         private AckSystem acks;
         private string password;
+        private RemoteClientServer.RelayHost relay;
 
         public LobbyServer(MainWindow mw, Person host, string pass)
         {
@@ -34,6 +35,14 @@ namespace KotHBot.LocalRunClientServer
         {
             server = new SocketServer(new NetworkService(mainWindow, this));
             server.Start(port);
+        }
+
+        /// <summary>
+        /// The relay that carries this lobby, when it is hosted through one.
+        /// </summary>
+        public RemoteClientServer.RelayHost Relay
+        {
+            set { relay = value; }
         }
 
         public List<Person> People
@@ -86,6 +95,11 @@ namespace KotHBot.LocalRunClientServer
                 m.Number = Message.NextCount;
                 acks.addAck(m, to);
                 acks.startTimer(m);
+            }
+            else if (relay != null && except == null)
+            {
+                relay.send(new Message(Message.Types.MessageToEveryone, m));
+                return;
             }
             for (int i = 1; i < to.Count; i++)
             {
