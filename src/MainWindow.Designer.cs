@@ -16,8 +16,8 @@ namespace KotHBot
         private ToolStripMenuItem optionsMenu, timestampMenu, afterNameMenuItem, beforeNameMenuItem, noTimestampMenuItem,
             fontMenu, normalFontMenuItem, largerFontMenuItem, largestFontMenuItem, beep10MenuItem, beep5MenuItem,
             resizeMenuItem;
-        private ToolStrip nameStrip;
-        private ToolStripTextBox nameBox;
+        private Panel namePanel;
+        private TextBox nameBox;
         private Panel sidePanel;
         private Splitter sideSplitter;
         private Label timeLabel;
@@ -113,15 +113,21 @@ namespace KotHBot
             optionsMenu.DropDownItems.AddRange(new ToolStripItem[] { timestampMenu, fontMenu, beep10MenuItem, beep5MenuItem, resizeMenuItem });
             menuStrip.Items.AddRange(new ToolStripItem[] { fileMenu, kothMenu, lobbyMenu, optionsMenu });
             // 
-            // name strip
+            // name panel
             // 
-            nameStrip = new ToolStrip();
-            nameBox = new ToolStripTextBox();
-            nameBox.Size = new Size(160, 23);
-            nameBox.BorderStyle = BorderStyle.FixedSingle;
+            namePanel = new Panel();
+            namePanel.Dock = DockStyle.Top;
+            namePanel.Height = 28;
+            Label nameLabel = new Label();
+            nameLabel.Text = "Your Name:";
+            nameLabel.Location = new Point(6, 7);
+            nameLabel.AutoSize = true;
+            nameBox = new TextBox();
+            nameBox.Location = new Point(80, 4);
+            nameBox.Size = new Size(160, 20);
             nameBox.TextChanged += new System.EventHandler(nameBox_TextChanged);
-            nameStrip.Items.Add(new ToolStripLabel("Your Name:"));
-            nameStrip.Items.Add(nameBox);
+            namePanel.Controls.Add(nameLabel);
+            namePanel.Controls.Add(nameBox);
             // 
             // side panel
             // 
@@ -207,7 +213,7 @@ namespace KotHBot
             this.MainMenuStrip = menuStrip;
             this.Controls.Add(sideSplitter);
             this.Controls.Add(sidePanel);
-            this.Controls.Add(nameStrip);
+            this.Controls.Add(namePanel);
             this.Controls.Add(menuStrip);
             this.Name = "MainWindow";
             this.FormClosing += new FormClosingEventHandler(MainWindow_FormClosing);

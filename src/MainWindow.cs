@@ -436,7 +436,8 @@ namespace KotHBot
         /// </summary>
         public void askQuestion()
         {
-            if (kip == null || questionsComboBox.SelectedIndex == -1 || kip.State == KotHInProgress.States.AskingQuestion)
+            if (kip == null || questionsComboBox.SelectedIndex == -1 || kip.State == KotHInProgress.States.AskingQuestion
+                || kip.Koth.Questions[questionsComboBox.SelectedIndex].Properties.BeenAsked)
             {
                 return;
             }
@@ -1511,7 +1512,9 @@ namespace KotHBot
                     endKotH(false);
                     window.ConfirmExit = false;
                     window.Close();
-                    Tell("The host has ended the KotH.");
+                    ChatMessage ended = new ChatMessage(PROGRAM_NAME, "The host has ended the KotH.", true);
+                    ended.Special = ChatMessage.EnumSpecialMessages.BotMessage;
+                    showInLobby(ended);
                     break;
             }
         }

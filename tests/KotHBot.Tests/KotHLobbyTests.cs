@@ -296,7 +296,7 @@ namespace KotHBot.Tests
                 h.AnswerWindows.ConfirmExit = false;
                 h.AnswerWindows.Close();
                 TestUtil.WaitFor(() => a2.KotHInProgress == null && c.KotHInProgress == null);
-                Assert.Contains("Cy: The host has ended the KotH.", told);
+                Assert.Contains("The host has ended the KotH.", TestUtil.LobbyText(c));
             }
             finally
             {
