@@ -1193,7 +1193,13 @@ namespace KotHBot
             {
                 return null;
             }
-            return new string[] { dialog.SelectedHost.hostName, dialog.Password };
+            string password = dialog.Password;
+            // Under Mono the password box that the list opens while it closes does not show.
+            if (dialog.SelectedHost.password && password == null)
+            {
+                password = AskPassword(false);
+            }
+            return new string[] { dialog.SelectedHost.hostName, password };
         }
 
         #endregion
