@@ -8,28 +8,9 @@ using Xunit;
 
 namespace KotHBot.Tests
 {
-    public class KotHLobbyTests
+    public class KotHLobbyTests : NetworkTest
     {
-        private readonly List<MainWindow> windows = new List<MainWindow>();
-        private readonly List<string> told = new List<string>();
-        private readonly int port = TestUtil.FreePort();
         private MainWindow h, a, b;
-
-        private MainWindow start(string name)
-        {
-            MainWindow mw = TestUtil.NewMainWindow(name);
-            mw.Tell = delegate(string s) { told.Add(name + ": " + s); };
-            windows.Add(mw);
-            return mw;
-        }
-
-        private MainWindow join(string name)
-        {
-            MainWindow c = start(name);
-            Assert.Null(c.connectToLobby("127.0.0.1", port));
-            TestUtil.WaitFor(() => c.LobbyClient != null && c.LobbyClient.Joined);
-            return c;
-        }
 
         /// <summary>
         /// Hank hosts, Ann and Bob join, and Hank runs the two-question test KotH to the lobby.
@@ -43,14 +24,6 @@ namespace KotHBot.Tests
             h.updateKotH(TestUtil.MakeKotH());
             Assert.Null(h.runToLobby());
             TestUtil.WaitFor(() => a.KotHInProgress != null && b.KotHInProgress != null);
-        }
-
-        private void closeAll()
-        {
-            foreach (MainWindow mw in windows)
-            {
-                TestUtil.Close(mw);
-            }
         }
 
         private static string kothText(MainWindow mw)
@@ -88,86 +61,65 @@ namespace KotHBot.Tests
         [Fact]
         public void RunToLobbyOpensKotHWindowsAndFollowsShowLeaderboard()
         {
-            try
-            {
-                runKotH();
-                Assert.Equal(new[] { "Ann", "Bob" }, h.AnswerWindows.ChatBoxes.Select(c => c.Answerer.Name).ToArray());
-                Assert.Contains("to the lobby", TestUtil.LobbyText(h));
-                Assert.Equal("Ann", a.AnswerWindows.ChatBoxes[0].Answerer.Name);
-                Assert.Contains("The host has chosen to run Tester's KotH", kothText(a));
-                Assert.Equal(MainWindow.HostStatus.Client, a.KotHInProgress.HostStatus);
+            runKotH();
+            Assert.Equal(new[] { "Ann", "Bob" }, h.AnswerWindows.ChatBoxes.Select(c => c.Answerer.Name).ToArray());
+            Assert.Contains("to the lobby", TestUtil.LobbyText(h));
+            Assert.Equal("Ann", a.AnswerWindows.ChatBoxes[0].Answerer.Name);
+            Assert.Contains("The host has chosen to run Tester's KotH", kothText(a));
+            Assert.Equal(MainWindow.HostStatus.Client, a.KotHInProgress.HostStatus);
 
-                FieldInfo show = typeof(MainWindow).GetField("showLeaderboard", BindingFlags.NonPublic | BindingFlags.Instance);
-                typeof(MainWindow).GetMethod("showLeaderboardMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(h, new object[] { null, null });
-                TestUtil.WaitFor(() => !(bool)show.GetValue(a) && !(bool)show.GetValue(b));
-            }
-            finally
-            {
-                closeAll();
-            }
+            FieldInfo show = typeof(MainWindow).GetField("showLeaderboard", BindingFlags.NonPublic | BindingFlags.Instance);
+            typeof(MainWindow).GetMethod("showLeaderboardMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(h, new object[] { null, null });
+            TestUtil.WaitFor(() => !(bool)show.GetValue(a) && !(bool)show.GetValue(b));
         }
 
         [Fact]
         public void AskingAnswersNotesAndTimeReachEveryone()
         {
-            try
-            {
-                runKotH();
-                h.askQuestion();
-                TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
-                Assert.Contains("Capital of France?", kothText(a));
-                a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "paris");
-                b.chatTextEntered(b.AnswerWindows.ChatBoxes[0], "// paris maybe");
-                TestUtil.WaitFor(() => h.AnswerWindows.getChatWithTabTitle("Bob").getChatText().Contains("// paris maybe"));
-                Assert.Equal(1, h.KotHInProgress["Ann"].KothResults.QuestionResults[0].TotalScore);
-                Assert.Equal(0, h.KotHInProgress["Bob"].KothResults.QuestionResults[0].TotalScore);
+            runKotH();
+            h.askQuestion();
+            TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
+            Assert.Contains("Capital of France?", kothText(a));
+            a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "paris");
+            b.chatTextEntered(b.AnswerWindows.ChatBoxes[0], "// paris maybe");
+            TestUtil.WaitFor(() => h.AnswerWindows.getChatWithTabTitle("Bob").getChatText().Contains("// paris maybe"));
+            Assert.Equal(1, h.KotHInProgress["Ann"].KothResults.QuestionResults[0].TotalScore);
+            Assert.Equal(0, h.KotHInProgress["Bob"].KothResults.QuestionResults[0].TotalScore);
 
-                h.addTime(5000);
-                TestUtil.WaitFor(() => kothText(b).Contains("5 seconds have been added to the clock!"));
-                Assert.True(b.KotHInProgress.MillisecondsLeft > 30000);
-                h.endTime();
-                TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("TIME is up for everyone!") && TestUtil.LobbyText(b).Contains("TIME is up for everyone!"));
-                Assert.Equal(KotHInProgress.States.TallyingAnswers, h.KotHInProgress.State);
-                Assert.Contains("TIME!", kothText(a));
-            }
-            finally
-            {
-                closeAll();
-            }
+            h.addTime(5000);
+            TestUtil.WaitFor(() => kothText(b).Contains("5 seconds have been added to the clock!"));
+            Assert.True(b.KotHInProgress.MillisecondsLeft > 30000);
+            h.endTime();
+            TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("TIME is up for everyone!") && TestUtil.LobbyText(b).Contains("TIME is up for everyone!"));
+            Assert.Equal(KotHInProgress.States.TallyingAnswers, h.KotHInProgress.State);
+            Assert.Contains("TIME!", kothText(a));
         }
 
         [Fact]
         public void SubmittedMarksAndCommittedChangesAgreeEverywhere()
         {
-            try
-            {
-                runKotH();
-                askAndEnd(0, "paris");
-                h.KotHInProgress.savePendingNewMark("Bob", 2, 2);
-                h.submitMarks();
-                TestUtil.WaitFor(() => b.KotHInProgress.State == KotHInProgress.States.BetweenQuestions && a.KotHInProgress.State == KotHInProgress.States.BetweenQuestions);
-                Assert.Equal(1, score(h, "Ann"));
-                Assert.Equal(2, score(h, "Bob"));
-                waitScoresAgree();
-                Assert.Contains("The correct answer(s): Paris", kothText(a));
-                Assert.Contains("+2 points to Bob", kothText(b));
+            runKotH();
+            askAndEnd(0, "paris");
+            h.KotHInProgress.savePendingNewMark("Bob", 2, 2);
+            h.submitMarks();
+            TestUtil.WaitFor(() => b.KotHInProgress.State == KotHInProgress.States.BetweenQuestions && a.KotHInProgress.State == KotHInProgress.States.BetweenQuestions);
+            Assert.Equal(1, score(h, "Ann"));
+            Assert.Equal(2, score(h, "Bob"));
+            waitScoresAgree();
+            Assert.Contains("The correct answer(s): Paris", kothText(a));
+            Assert.Contains("+2 points to Bob", kothText(b));
 
-                askAndEnd(1, "blue");
-                h.submitMarks();
-                waitScoresAgree();
-                h.KotHInProgress.savePendingChange(0, "Ann", 0, 0);
-                h.KotHInProgress.savePendingChange(1, "Bob", 0, 1);
-                Assert.Equal("Commit Changes (2)", commitText(h));
-                h.commitChanges();
-                Assert.Equal(1, score(h, "Ann"));
-                Assert.Equal(3, score(h, "Bob"));
-                waitScoresAgree();
-                Assert.Contains("has adjusted some scores!", TestUtil.LobbyText(h));
-            }
-            finally
-            {
-                closeAll();
-            }
+            askAndEnd(1, "blue");
+            h.submitMarks();
+            waitScoresAgree();
+            h.KotHInProgress.savePendingChange(0, "Ann", 0, 0);
+            h.KotHInProgress.savePendingChange(1, "Bob", 0, 1);
+            Assert.Equal("Commit Changes (2)", commitText(h));
+            h.commitChanges();
+            Assert.Equal(1, score(h, "Ann"));
+            Assert.Equal(3, score(h, "Bob"));
+            waitScoresAgree();
+            Assert.Contains("has adjusted some scores!", TestUtil.LobbyText(h));
         }
 
         private static string commitText(MainWindow mw)
@@ -178,52 +130,38 @@ namespace KotHBot.Tests
         [Fact]
         public void CancelledQuestionsLoseTheirMarksEverywhere()
         {
-            try
-            {
-                runKotH();
-                askAndEnd(0, "paris");
-                h.submitMarks();
-                waitScoresAgree();
-                h.AskQuestionsComboBox.SelectedIndex = 1;
-                h.askQuestion();
-                TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
-                h.cancelQuestion();
-                TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.BetweenQuestions);
-                Assert.Equal(new[] { 0 }, a.KotHInProgress.QuestionsAsked);
+            runKotH();
+            askAndEnd(0, "paris");
+            h.submitMarks();
+            waitScoresAgree();
+            h.AskQuestionsComboBox.SelectedIndex = 1;
+            h.askQuestion();
+            TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
+            h.cancelQuestion();
+            TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.BetweenQuestions);
+            Assert.Equal(new[] { 0 }, a.KotHInProgress.QuestionsAsked);
 
-                h.AskQuestionsComboBox.SelectedIndex = 0;
-                h.cancelQuestion();
-                TestUtil.WaitFor(() => score(a, "Ann") == 0 && a.KotHInProgress.QuestionsAsked.Count == 0);
-                Assert.Equal(0, score(h, "Ann"));
-                Assert.Empty(h.KotHInProgress["Ann"].KothResults.QuestionResults);
-                Assert.Empty(b.KotHInProgress["Ann"].KothResults.QuestionResults);
-                Assert.False(h.KotHInProgress.Koth.Questions[0].Properties.BeenAsked);
-            }
-            finally
-            {
-                closeAll();
-            }
+            h.AskQuestionsComboBox.SelectedIndex = 0;
+            h.cancelQuestion();
+            TestUtil.WaitFor(() => score(a, "Ann") == 0 && a.KotHInProgress.QuestionsAsked.Count == 0);
+            Assert.Equal(0, score(h, "Ann"));
+            Assert.Empty(h.KotHInProgress["Ann"].KothResults.QuestionResults);
+            Assert.Empty(b.KotHInProgress["Ann"].KothResults.QuestionResults);
+            Assert.False(h.KotHInProgress.Koth.Questions[0].Properties.BeenAsked);
         }
 
         [Fact]
         public void TiebreakersReachParticipantsAndOrderTheLeaderboard()
         {
-            try
-            {
-                runKotH();
-                h.KotHInProgress["Bob"].KothResults.Tiebreaker = 3;
-                h.tiebreakersChanged();
-                TestUtil.WaitFor(() => a.KotHInProgress["Bob"].KothResults.Tiebreaker == 3);
-                Assert.Equal(new[] { "1. Bob", "2. Ann" }, leaderboard(a));
-                Assert.Equal(new[] { "1. Bob", "2. Ann" }, leaderboard(h));
-                TiebreakerDialog dialog = new TiebreakerDialog(a.KotHInProgress, false);
-                Assert.False(dialog.Controls.OfType<TextBox>().First().Enabled);
-                dialog.Dispose();
-            }
-            finally
-            {
-                closeAll();
-            }
+            runKotH();
+            h.KotHInProgress["Bob"].KothResults.Tiebreaker = 3;
+            h.tiebreakersChanged();
+            TestUtil.WaitFor(() => a.KotHInProgress["Bob"].KothResults.Tiebreaker == 3);
+            Assert.Equal(new[] { "1. Bob", "2. Ann" }, leaderboard(a));
+            Assert.Equal(new[] { "1. Bob", "2. Ann" }, leaderboard(h));
+            TiebreakerDialog dialog = new TiebreakerDialog(a.KotHInProgress, false);
+            Assert.False(dialog.Controls.OfType<TextBox>().First().Enabled);
+            dialog.Dispose();
         }
 
         private static string[] leaderboard(MainWindow mw)
@@ -235,73 +173,59 @@ namespace KotHBot.Tests
         [Fact]
         public void EditingARunningKotHUpdatesParticipants()
         {
-            try
-            {
-                runKotH();
-                askAndEnd(0, "paris");
-                h.submitMarks();
-                KotHEditor editor = h.openKotHEditor(false);
-                TestUtil.AddQuestion(editor.GetKotH, "Largest ocean?", 30, "Pacific");
-                editor.GetKotH.Questions[1].QuestionText = "Two colours of the sky";
-                editor.doneClicked = true;
-                editor.Close();
-                TestUtil.WaitFor(() => a.KotHInProgress.Koth.Questions.Count == 3 && b.KotHInProgress.Koth.Questions.Count == 3);
-                Assert.Equal("Two colours of the sky", a.KotHInProgress.Koth.Questions[1].QuestionText);
-                Assert.Equal(3, h.AskQuestionsComboBox.Items.Count);
-                h.AskQuestionsComboBox.SelectedIndex = 2;
-                h.askQuestion();
-                TestUtil.WaitFor(() => kothText(a).Contains("Largest ocean?"));
-                a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "pacific");
-                TestUtil.WaitFor(() => h.KotHInProgress["Ann"].KothResults.QuestionResults[1].TotalScore == 1);
-            }
-            finally
-            {
-                closeAll();
-            }
+            runKotH();
+            askAndEnd(0, "paris");
+            h.submitMarks();
+            KotHEditor editor = h.openKotHEditor(false);
+            TestUtil.AddQuestion(editor.GetKotH, "Largest ocean?", 30, "Pacific");
+            editor.GetKotH.Questions[1].QuestionText = "Two colours of the sky";
+            editor.doneClicked = true;
+            editor.Close();
+            TestUtil.WaitFor(() => a.KotHInProgress.Koth.Questions.Count == 3 && b.KotHInProgress.Koth.Questions.Count == 3);
+            Assert.Equal("Two colours of the sky", a.KotHInProgress.Koth.Questions[1].QuestionText);
+            Assert.Equal(3, h.AskQuestionsComboBox.Items.Count);
+            h.AskQuestionsComboBox.SelectedIndex = 2;
+            h.askQuestion();
+            TestUtil.WaitFor(() => kothText(a).Contains("Largest ocean?"));
+            a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "pacific");
+            TestUtil.WaitFor(() => h.KotHInProgress["Ann"].KothResults.QuestionResults[1].TotalScore == 1);
         }
 
         [Fact]
         public void LateJoinersReconnectsAndLeavers()
         {
-            try
-            {
-                runKotH();
-                askAndEnd(0, "paris");
-                h.submitMarks();
-                h.askQuestion();
-                TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
-                TestUtil.Pump(600);
-                MainWindow c = join("Cy");
-                TestUtil.WaitFor(() => c.KotHInProgress != null && c.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
-                Assert.Contains("You have joined late", kothText(c));
-                Assert.InRange(c.KotHInProgress.MillisecondsLeft, 1000, 29999);
-                Assert.NotNull(h.AnswerWindows.getChatWithTabTitle("Cy"));
-                Assert.True(h.KotHInProgress.isTimeStillGoing(h.KotHInProgress["Cy"]));
+            runKotH();
+            askAndEnd(0, "paris");
+            h.submitMarks();
+            h.askQuestion();
+            TestUtil.WaitFor(() => a.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
+            TestUtil.Pump(600);
+            MainWindow c = join("Cy");
+            TestUtil.WaitFor(() => c.KotHInProgress != null && c.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
+            Assert.Contains("You have joined late", kothText(c));
+            Assert.InRange(c.KotHInProgress.MillisecondsLeft, 1000, 29999);
+            Assert.NotNull(h.AnswerWindows.getChatWithTabTitle("Cy"));
+            Assert.True(h.KotHInProgress.isTimeStillGoing(h.KotHInProgress["Cy"]));
 
-                a.LobbyWindow.ConfirmExit = false;
-                a.LobbyWindow.Close();
-                TestUtil.WaitFor(() => h.LobbyServer.People.Count == 3);
-                Assert.NotNull(h.KotHInProgress["Ann"]);
-                MainWindow a2 = join("Ann");
-                TestUtil.WaitFor(() => a2.KotHInProgress != null);
-                Assert.Equal(1, score(a2, "Ann"));
-                Assert.Same(h.LobbyServer.People[3], h.KotHInProgress["Ann"]);
+            a.LobbyWindow.ConfirmExit = false;
+            a.LobbyWindow.Close();
+            TestUtil.WaitFor(() => h.LobbyServer.People.Count == 3);
+            Assert.NotNull(h.KotHInProgress["Ann"]);
+            MainWindow a2 = join("Ann");
+            TestUtil.WaitFor(() => a2.KotHInProgress != null);
+            Assert.Equal(1, score(a2, "Ann"));
+            Assert.Same(h.LobbyServer.People[3], h.KotHInProgress["Ann"]);
 
-                b.AnswerWindows.ConfirmExit = false;
-                b.AnswerWindows.Close();
-                Assert.Null(b.KotHInProgress);
-                TestUtil.WaitFor(() => h.KotHInProgress["Bob"] == null && c.KotHInProgress["Bob"] == null);
-                Assert.Null(h.AnswerWindows.getChatWithTabTitle("Bob"));
+            b.AnswerWindows.ConfirmExit = false;
+            b.AnswerWindows.Close();
+            Assert.Null(b.KotHInProgress);
+            TestUtil.WaitFor(() => h.KotHInProgress["Bob"] == null && c.KotHInProgress["Bob"] == null);
+            Assert.Null(h.AnswerWindows.getChatWithTabTitle("Bob"));
 
-                h.AnswerWindows.ConfirmExit = false;
-                h.AnswerWindows.Close();
-                TestUtil.WaitFor(() => a2.KotHInProgress == null && c.KotHInProgress == null);
-                Assert.Contains("The host has ended the KotH.", TestUtil.LobbyText(c));
-            }
-            finally
-            {
-                closeAll();
-            }
+            h.AnswerWindows.ConfirmExit = false;
+            h.AnswerWindows.Close();
+            TestUtil.WaitFor(() => a2.KotHInProgress == null && c.KotHInProgress == null);
+            Assert.Contains("The host has ended the KotH.", TestUtil.LobbyText(c));
         }
     }
 }

@@ -5,19 +5,8 @@ using Xunit;
 
 namespace KotHBot.Tests
 {
-    public class LobbyTests
+    public class LobbyTests : NetworkTest
     {
-        private readonly List<MainWindow> windows = new List<MainWindow>();
-        private readonly List<string> told = new List<string>();
-        private int port = TestUtil.FreePort();
-
-        private MainWindow start(string name)
-        {
-            MainWindow mw = TestUtil.NewMainWindow(name);
-            mw.Tell = delegate(string s) { told.Add(name + ": " + s); };
-            windows.Add(mw);
-            return mw;
-        }
 
         private MainWindow host(string name, string password)
         {
@@ -26,164 +15,113 @@ namespace KotHBot.Tests
             return h;
         }
 
-        private MainWindow join(string name)
-        {
-            MainWindow c = start(name);
-            Assert.Null(c.connectToLobby("127.0.0.1", port));
-            TestUtil.WaitFor(() => c.LobbyClient != null && c.LobbyClient.Joined);
-            return c;
-        }
-
-        private void closeAll()
-        {
-            foreach (MainWindow mw in windows)
-            {
-                TestUtil.Close(mw);
-            }
-        }
-
         [Fact]
         public void HostAndJoinListEveryone()
         {
-            try
-            {
-                MainWindow h = host("Hank", null);
-                Assert.Equal(MainWindow.HostStatus.Server, h.Host);
-                Assert.Equal(new[] { "Hank" }, TestUtil.People(h.LobbyWindow));
-                MainWindow a = join("Ann");
-                MainWindow b = join("Bob");
-                Assert.Equal(MainWindow.HostStatus.Client, a.Host);
-                TestUtil.WaitFor(() => TestUtil.People(a.LobbyWindow).Length == 3 && TestUtil.People(h.LobbyWindow).Length == 3);
-                Assert.Equal(new[] { "Hank", "Ann", "Bob" }, TestUtil.People(a.LobbyWindow));
-                Assert.Equal(new[] { "Hank", "Ann", "Bob" }, TestUtil.People(b.LobbyWindow));
-                Assert.Contains("*** Bob has entered the room ***", TestUtil.LobbyText(a));
-                Assert.Equal(port, InitSettings.GetSingle().LastPortUsed);
-                Assert.Equal("127.0.0.1", InitSettings.GetSingle().LastIPUsed);
-            }
-            finally
-            {
-                closeAll();
-            }
+            MainWindow h = host("Hank", null);
+            Assert.Equal(MainWindow.HostStatus.Server, h.Host);
+            Assert.Equal(new[] { "Hank" }, TestUtil.People(h.LobbyWindow));
+            MainWindow a = join("Ann");
+            MainWindow b = join("Bob");
+            Assert.Equal(MainWindow.HostStatus.Client, a.Host);
+            TestUtil.WaitFor(() => TestUtil.People(a.LobbyWindow).Length == 3 && TestUtil.People(h.LobbyWindow).Length == 3);
+            Assert.Equal(new[] { "Hank", "Ann", "Bob" }, TestUtil.People(a.LobbyWindow));
+            Assert.Equal(new[] { "Hank", "Ann", "Bob" }, TestUtil.People(b.LobbyWindow));
+            Assert.Contains("*** Bob has entered the room ***", TestUtil.LobbyText(a));
+            Assert.Equal(port, InitSettings.GetSingle().LastPortUsed);
+            Assert.Equal("127.0.0.1", InitSettings.GetSingle().LastIPUsed);
         }
 
         [Fact]
         public void LobbyChatMeAndNickReachEveryone()
         {
-            try
-            {
-                MainWindow h = host("Hank", null);
-                MainWindow a = join("Ann");
-                MainWindow b = join("Bob");
-                a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "hello all");
-                TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("<Ann> hello all") && TestUtil.LobbyText(h).Contains("<Ann> hello all"));
-                h.chatTextEntered(h.LobbyWindow.ChatBoxes[0], "/me waves");
-                TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("*** Hank waves ***") && TestUtil.LobbyText(b).Contains("*** Hank waves ***"));
+            MainWindow h = host("Hank", null);
+            MainWindow a = join("Ann");
+            MainWindow b = join("Bob");
+            a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "hello all");
+            TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("<Ann> hello all") && TestUtil.LobbyText(h).Contains("<Ann> hello all"));
+            h.chatTextEntered(h.LobbyWindow.ChatBoxes[0], "/me waves");
+            TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("*** Hank waves ***") && TestUtil.LobbyText(b).Contains("*** Hank waves ***"));
 
-                b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "/nick Ann");
-                TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("The name Ann is already taken"));
-                b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "/nick Bobby");
-                TestUtil.WaitFor(() => TestUtil.People(a.LobbyWindow).Contains("Bobby") && TestUtil.People(h.LobbyWindow).Contains("Bobby"));
-                Assert.DoesNotContain("Bob", TestUtil.People(a.LobbyWindow));
-                TestUtil.WaitFor(() => b.UserName == "Bobby");
-                b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "renamed");
-                TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("<Bobby> renamed"));
-            }
-            finally
-            {
-                closeAll();
-            }
+            b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "/nick Ann");
+            TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("The name Ann is already taken"));
+            b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "/nick Bobby");
+            TestUtil.WaitFor(() => TestUtil.People(a.LobbyWindow).Contains("Bobby") && TestUtil.People(h.LobbyWindow).Contains("Bobby"));
+            Assert.DoesNotContain("Bob", TestUtil.People(a.LobbyWindow));
+            TestUtil.WaitFor(() => b.UserName == "Bobby");
+            b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "renamed");
+            TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("<Bobby> renamed"));
         }
 
         [Fact]
         public void TakenNameWrongPasswordAndNothingListeningAreRefused()
         {
-            try
-            {
-                MainWindow h = host("Hank", "pw");
-                MainWindow a = start("Hank");
-                a.AskPassword = delegate(bool lobby) { return "wrong"; };
-                Assert.Null(a.connectToLobby("127.0.0.1", port));
-                TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("The name Hank is already taken"));
-                a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "/nick Ann");
-                TestUtil.WaitFor(() => told.Contains("Hank: The password is not correct."));
-                Assert.Equal(MainWindow.HostStatus.Selfrun, a.Host);
-                Assert.Equal(new[] { "Hank" }, TestUtil.People(h.LobbyWindow));
+            MainWindow h = host("Hank", "pw");
+            MainWindow a = start("Hank");
+            a.AskPassword = delegate(bool lobby) { return "wrong"; };
+            Assert.Null(a.connectToLobby("127.0.0.1", port));
+            TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("The name Hank is already taken"));
+            a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "/nick Ann");
+            TestUtil.WaitFor(() => told.Contains("Hank: The password is not correct."));
+            Assert.Equal(MainWindow.HostStatus.Selfrun, a.Host);
+            Assert.Equal(new[] { "Hank" }, TestUtil.People(h.LobbyWindow));
 
-                a.AskPassword = delegate(bool lobby) { return "pw"; };
-                Assert.Null(a.connectToLobby("127.0.0.1", port));
-                TestUtil.WaitFor(() => a.LobbyClient.Joined);
-                Assert.Equal(new[] { "Hank", "Ann" }, TestUtil.People(a.LobbyWindow));
+            a.AskPassword = delegate(bool lobby) { return "pw"; };
+            Assert.Null(a.connectToLobby("127.0.0.1", port));
+            TestUtil.WaitFor(() => a.LobbyClient.Joined);
+            Assert.Equal(new[] { "Hank", "Ann" }, TestUtil.People(a.LobbyWindow));
 
-                Assert.NotNull(start("Bob").connectToLobby("127.0.0.1", TestUtil.FreePort()));
-                Assert.NotNull(start("Cy").hostLobby(port, null));
-            }
-            finally
-            {
-                closeAll();
-            }
+            Assert.NotNull(start("Bob").connectToLobby("127.0.0.1", TestUtil.FreePort()));
+            Assert.NotNull(start("Cy").hostLobby(port, null));
         }
 
         [Fact]
         public void LeavingClosingAndPasswordChange()
         {
-            try
-            {
-                MainWindow h = host("Hank", null);
-                MainWindow a = join("Ann");
-                MainWindow b = join("Bob");
-                a.LobbyWindow.ConfirmExit = false;
-                a.LobbyWindow.Close();
-                Assert.Equal(MainWindow.HostStatus.Selfrun, a.Host);
-                TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("*** Ann has left the room ***"));
-                Assert.Equal(new[] { "Hank", "Bob" }, TestUtil.People(h.LobbyWindow));
-                Assert.Equal(new[] { "Hank", "Bob" }, TestUtil.People(b.LobbyWindow));
+            MainWindow h = host("Hank", null);
+            MainWindow a = join("Ann");
+            MainWindow b = join("Bob");
+            a.LobbyWindow.ConfirmExit = false;
+            a.LobbyWindow.Close();
+            Assert.Equal(MainWindow.HostStatus.Selfrun, a.Host);
+            TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("*** Ann has left the room ***"));
+            Assert.Equal(new[] { "Hank", "Bob" }, TestUtil.People(h.LobbyWindow));
+            Assert.Equal(new[] { "Hank", "Bob" }, TestUtil.People(b.LobbyWindow));
 
-                h.changeLobbyPassword("secret");
-                bool asked = false;
-                a.AskPassword = delegate(bool lobby) { asked = true; return "secret"; };
-                Assert.Null(a.connectToLobby("127.0.0.1", port));
-                TestUtil.WaitFor(() => a.LobbyClient.Joined);
-                Assert.True(asked);
+            h.changeLobbyPassword("secret");
+            bool asked = false;
+            a.AskPassword = delegate(bool lobby) { asked = true; return "secret"; };
+            Assert.Null(a.connectToLobby("127.0.0.1", port));
+            TestUtil.WaitFor(() => a.LobbyClient.Joined);
+            Assert.True(asked);
 
-                b.LobbyClient.leave();
-                TestUtil.WaitFor(() => TestUtil.People(h.LobbyWindow).Length == 2);
+            b.LobbyClient.leave();
+            TestUtil.WaitFor(() => TestUtil.People(h.LobbyWindow).Length == 2);
 
-                h.LobbyWindow.ConfirmExit = false;
-                h.LobbyWindow.Close();
-                Assert.Equal(MainWindow.HostStatus.Selfrun, h.Host);
-                TestUtil.WaitFor(() => told.Contains("Ann: The host has closed the lobby."));
-                Assert.Equal(MainWindow.HostStatus.Selfrun, a.Host);
-                Assert.Null(a.LobbyWindow);
-                Assert.NotNull(start("Cy").connectToLobby("127.0.0.1", port));
-            }
-            finally
-            {
-                closeAll();
-            }
+            h.LobbyWindow.ConfirmExit = false;
+            h.LobbyWindow.Close();
+            Assert.Equal(MainWindow.HostStatus.Selfrun, h.Host);
+            TestUtil.WaitFor(() => told.Contains("Ann: The host has closed the lobby."));
+            Assert.Equal(MainWindow.HostStatus.Selfrun, a.Host);
+            Assert.Null(a.LobbyWindow);
+            Assert.NotNull(start("Cy").connectToLobby("127.0.0.1", port));
         }
 
         [Fact]
         public void ResentMessageIsActedOnOnce()
         {
-            try
-            {
-                MainWindow h = host("Hank", null);
-                MainWindow a = join("Ann");
-                Person ann = h.LobbyServer.People[1];
-                Message m = new Message(Message.Types.PersonEnteringChat, "Zed");
-                m.Number = Message.NextCount;
-                ann.sendMessage(m);
-                ann.sendMessage(m);
-                a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "after");
-                TestUtil.WaitFor(() => TestUtil.LobbyText(h).Contains("<Ann> after"));
-                TestUtil.Pump(200);
-                Assert.Single(TestUtil.People(a.LobbyWindow).Where(n => n == "Zed"));
-                Assert.Single(TestUtil.LobbyText(a).Split('\n').Where(l => l.Contains("Zed has entered")));
-            }
-            finally
-            {
-                closeAll();
-            }
+            MainWindow h = host("Hank", null);
+            MainWindow a = join("Ann");
+            Person ann = h.LobbyServer.People[1];
+            Message m = new Message(Message.Types.PersonEnteringChat, "Zed");
+            m.Number = Message.NextCount;
+            ann.sendMessage(m);
+            ann.sendMessage(m);
+            a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "after");
+            TestUtil.WaitFor(() => TestUtil.LobbyText(h).Contains("<Ann> after"));
+            TestUtil.Pump(200);
+            Assert.Single(TestUtil.People(a.LobbyWindow).Where(n => n == "Zed"));
+            Assert.Single(TestUtil.LobbyText(a).Split('\n').Where(l => l.Contains("Zed has entered")));
         }
     }
 }
