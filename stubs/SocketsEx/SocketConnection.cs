@@ -11,11 +11,6 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
     /// </summary>
     internal sealed class SocketConnection : ISocketConnection
     {
-        /// <summary>
-        /// Largest frame the reader accepts; a bigger length closes the connection.
-        /// </summary>
-        private const int MaxFrameLength = 64 * 1024 * 1024;
-
         private readonly Socket socket;
         private readonly NetworkStream stream;
         private readonly ISocketService service;
@@ -109,11 +104,6 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
                 while (ReadExactly(header))
                 {
                     int length = header[0] | header[1] << 8 | header[2] << 16 | header[3] << 24;
-                    if (length < 0 || length > MaxFrameLength)
-                    {
-                        Console.Error.WriteLine("SocketsEx: bad frame length " + length);
-                        break;
-                    }
                     var buffer = new byte[length];
                     if (!ReadExactly(buffer))
                     {

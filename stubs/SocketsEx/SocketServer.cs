@@ -19,7 +19,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
 
         public SocketServer(ISocketService service)
         {
-            this.service = service ?? throw new ArgumentNullException(nameof(service));
+            this.service = service;
         }
 
         /// <summary>
@@ -35,10 +35,6 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         {
             lock (stateLock)
             {
-                if (listener != null)
-                {
-                    throw new InvalidOperationException("The server was already started.");
-                }
                 var newListener = new TcpListener(IPAddress.Any, port);
                 newListener.Start();
                 listener = newListener;
@@ -97,7 +93,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
                 }
                 catch (Exception)
                 {
-                    // The client left before it could be set up.
+                    // The client left before it could be set up; keep accepting.
                     client.Close();
                     continue;
                 }
@@ -136,10 +132,6 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         /// </summary>
         public static ISocketConnection Connect(string host, int port, ISocketService service)
         {
-            if (service == null)
-            {
-                throw new ArgumentNullException(nameof(service));
-            }
             var client = new TcpClient();
             SocketConnection connection;
             try
