@@ -423,6 +423,7 @@ namespace KotHBot
             else if (cm.Special != ChatMessage.EnumSpecialMessages.WhisperMessage)
             {
                 kip.processChatMessage(cm);
+                redrawAllResultsDisplays();
             }
         }
 
@@ -1295,7 +1296,10 @@ namespace KotHBot
                 case Message.Types.ChatMessage:
                     ChatMessage cm = (ChatMessage)m.Object;
                     cm.Koth = kip.Koth;
-                    answerWindow.addMessageToChat(p.Name, cm);
+                    if (answerWindow.getChatWithTabTitle(p.Name) != null)
+                    {
+                        answerWindow.addMessageToChat(p.Name, cm);
+                    }
                     if (cm.Special == ChatMessage.EnumSpecialMessages.AnsweringQuestion && kip.isTimeStillGoing(p))
                     {
                         kip.processChatMessage(cm);
