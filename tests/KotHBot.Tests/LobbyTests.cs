@@ -95,7 +95,8 @@ namespace KotHBot.Tests
             TestUtil.WaitFor(() => a.LobbyClient.Joined);
             Assert.True(asked);
 
-            b.LobbyClient.leave();
+            // Bob's connection drops without a word: the host treats it as leaving.
+            ((ALAZ.SystemEx.NetEx.SocketsEx.ISocketConnection)typeof(KotHBot.LocalRunClientServer.LobbyClient).GetField("connection", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(b.LobbyClient)).BeginDisconnect();
             TestUtil.WaitFor(() => TestUtil.People(h.LobbyWindow).Length == 2);
 
             h.LobbyWindow.ConfirmExit = false;
