@@ -901,9 +901,7 @@ namespace KotHBot
                 lobbyClient = null;
                 return "Could not connect to " + ip + ":" + port + ": " + ex.Message;
             }
-            InitSettings.GetSingle().LastIPUsed = ip;
-            InitSettings.GetSingle().LastPortUsed = port;
-            InitSettings.saveToFile();
+            rememberAddress(ip, port);
             host = HostStatus.Client;
             openLobbyWindow(new Person("", true));
             return null;
@@ -934,6 +932,26 @@ namespace KotHBot
             get { return lobbyClient; }
         }
 
+        /// <summary>
+        /// A line from the program itself in the lobby window.
+        /// </summary>
+        public void showBotMessageInLobby(string text)
+        {
+            ChatMessage cm = new ChatMessage(PROGRAM_NAME, text, true);
+            cm.Special = ChatMessage.EnumSpecialMessages.BotMessage;
+            showInLobby(cm);
+        }
+
+        /// <summary>
+        /// Keeps the address last connected to for the next start.
+        /// </summary>
+        private void rememberAddress(string ip, int port)
+        {
+            InitSettings.GetSingle().LastIPUsed = ip;
+            InitSettings.GetSingle().LastPortUsed = port;
+            InitSettings.saveToFile();
+        }
+
         public void showInLobby(ChatMessage cm)
         {
             if (lobbyWindow != null)
@@ -953,9 +971,7 @@ namespace KotHBot
                 }
                 else if (!lobbyServer.renameHost(newName))
                 {
-                    ChatMessage refused = new ChatMessage(PROGRAM_NAME, "The name " + newName + " is already taken here.", true);
-                    refused.Special = ChatMessage.EnumSpecialMessages.BotMessage;
-                    showInLobby(refused);
+                    showBotMessageInLobby("The name " + newName + " is already taken here.");
                 }
                 else
                 {
@@ -1145,9 +1161,7 @@ namespace KotHBot
                 relayHost = null;
                 return "Could not connect to the remote server at " + ip + ":" + port + ": " + ex.Message;
             }
-            InitSettings.GetSingle().LastIPUsed = ip;
-            InitSettings.GetSingle().LastPortUsed = port;
-            InitSettings.saveToFile();
+            rememberAddress(ip, port);
             return null;
         }
 
@@ -1522,9 +1536,7 @@ namespace KotHBot
                     endKotH(false);
                     window.ConfirmExit = false;
                     window.Close();
-                    ChatMessage ended = new ChatMessage(PROGRAM_NAME, "The host has ended the KotH.", true);
-                    ended.Special = ChatMessage.EnumSpecialMessages.BotMessage;
-                    showInLobby(ended);
+                    showBotMessageInLobby("The host has ended the KotH.");
                     break;
             }
         }

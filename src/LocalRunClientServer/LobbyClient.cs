@@ -90,13 +90,6 @@ namespace KotHBot.LocalRunClientServer
             connection.BeginDisconnect();
         }
 
-        private void showBotMessage(string text)
-        {
-            ChatMessage cm = new ChatMessage(MainWindow.PROGRAM_NAME, text, true);
-            cm.Special = ChatMessage.EnumSpecialMessages.BotMessage;
-            mainWindow.showInLobby(cm);
-        }
-
         private void showEnteredOrLeft(string who, ChatMessage.EnumSpecialMessages special)
         {
             ChatMessage cm = new ChatMessage(who, "", true);
@@ -127,7 +120,7 @@ namespace KotHBot.LocalRunClientServer
             switch (m.Type)
             {
                 case Message.Types.UsernameBad:
-                    showBotMessage("The name " + m.Object + " is already taken here. Type /nick NEWNAME to choose another.");
+                    mainWindow.showBotMessageInLobby("The name " + m.Object + " is already taken here. Type /nick NEWNAME to choose another.");
                     break;
                 case Message.Types.PasswordNeeded:
                     string password = mainWindow.AskPassword(false);
@@ -152,7 +145,7 @@ namespace KotHBot.LocalRunClientServer
                         mainWindow.LobbyWindow.addPersonToLobby(new Person(n));
                     }
                     mainWindow.UserName = name;
-                    showBotMessage("You have joined " + names[0] + "'s lobby as " + name + ".");
+                    mainWindow.showBotMessageInLobby("You have joined " + names[0] + "'s lobby as " + name + ".");
                     send(new Message(Message.Types.ListOfAllChattersReceived));
                     break;
                 case Message.Types.PersonEnteringChat:
@@ -170,7 +163,7 @@ namespace KotHBot.LocalRunClientServer
                         name = cu.newname;
                         mainWindow.UserName = name;
                     }
-                    showBotMessage(cu.oldname + " is now known as " + cu.newname);
+                    mainWindow.showBotMessageInLobby(cu.oldname + " is now known as " + cu.newname);
                     break;
                 case Message.Types.PersonLeavingChat:
                     mainWindow.LobbyWindow.removePersonFromLobby(new Person((string)m.Object));

@@ -131,9 +131,7 @@ namespace KotHBot.LocalRunClientServer
             mainWindow.LobbyWindow.removePersonFromLobby(p);
             p.Name = newName;
             mainWindow.LobbyWindow.addPersonToLobby(p);
-            ChatMessage cm = new ChatMessage(MainWindow.PROGRAM_NAME, cu.oldname + " is now known as " + newName, true);
-            cm.Special = ChatMessage.EnumSpecialMessages.BotMessage;
-            mainWindow.showInLobby(cm);
+            mainWindow.showBotMessageInLobby(cu.oldname + " is now known as " + newName);
             sendToAll(new Message(Message.Types.PersonEnteringChat, cu), null);
         }
 
