@@ -250,6 +250,19 @@ namespace KotHBot
             }
         }
 
+        /// <summary>
+        /// The tab keeps its chat under the new title, which stays the key of its person.
+        /// </summary>
+        public void renameTab(string oldTitle, string newTitle)
+        {
+            int index = tabTitles.IndexOf(oldTitle);
+            if (index >= 0)
+            {
+                tabTitles[index] = newTitle;
+                tabPages[index].Text = newTitle;
+            }
+        }
+
         public void redrawGroupBox()
         {
             redrawGroupBox(false);

@@ -617,17 +617,20 @@ namespace KotHBot {
 		/// </summary>
 		public void processClientArrival() {
 			this.showStartingMessages((QuestionsAsked.Count>0 || state!=States.BetweenQuestions) ? StartingBotMessages.JoinLate : StartingBotMessages.Client);
-			if(this.state == States.AskingQuestion) {
-				// Results for the open question are discarded so that askQuestion below can add
-				// them again with the time that is left. Without this, each participant would get
-				// a duplicate row.
-				foreach(Person p in this.participants) p.KothResults.removeLastQuestionResult();
+			if(this.state == States.AskingQuestion || this.state == States.TallyingAnswers) {
+				// Results for the open or tallied question are discarded so that askQuestion below,
+				// or the host's MarksForLastQuestion, can add them again. Without this, each
+				// participant would get a duplicate row. Tallied points are already in the score.
+				foreach(Person p in this.participants) {
+					if(this.state == States.TallyingAnswers) p.KothResults.CurrentScore -= p.KothResults.getQuestionScore(p.KothResults.QuestionResults.Count-1);
+					p.KothResults.removeLastQuestionResult();
+				}
 				if(this.millisecondsLeft > 0) {
 					this.askQuestion(this.CurrentQuestionIndex, this.millisecondsLeft);
 					return;
 				}
-				// If the time had already expired, the question is not reopened. The state goes
-				// straight to tallying.
+				// If the time had already expired, or the host is tallying, the question is not
+				// reopened. The state goes straight to tallying.
 				this.state = States.TallyingAnswers;
 			}
 		}
@@ -682,6 +685,8 @@ namespace KotHBot {
 				this.millisecondsLeft = 0;
 				this.timeLabel.Text = "--:--.-";
 			}
+			// Tallying starts before the host's pending marks and buttons are refreshed below.
+			state = States.TallyingAnswers;
 			if(HostStatus==MainWindow.HostStatus.Server) {
 				foreach(Person p in this.participants) {
 					// The newest result row, at index QuestionsAsked.Count-1, belongs to the
@@ -707,7 +712,6 @@ namespace KotHBot {
 			else if(!this.IsSelfRun) {
 				mainWindow.sendFinishedQuestionMessageToServer(currentQuestionIndex);
 			}
-			state = States.TallyingAnswers;
 		}
 		public void finishAskingQuestionRemoteServer() {
 			foreach(Person p in participants) p.KothResults.removeLastQuestionResult();

@@ -36,6 +36,7 @@ namespace KotHBot
         private ChatWindow lobbyWindow;
         private RelayHost relayHost;
         private ListOfHostsDialog hostsDialog;
+        private List<Person> leftKotH;
 
         /// <summary>
         /// Tells the user what happened; asks for a password (true: the lobby's new password),
@@ -59,6 +60,7 @@ namespace KotHBot
             InitSettings.init();
             host = HostStatus.Selfrun;
             showLeaderboard = true;
+            leftKotH = new List<Person>();
             sorter = new ListViewColumnSorter(this);
             beepLow = loadSound("beepLow.wav");
             beepHigh = loadSound("beepHigh.wav");
@@ -209,6 +211,11 @@ namespace KotHBot
             if (kip != null)
             {
                 KotH old = kip.Koth;
+                // Questions asked or cancelled while the editor was open stay as the running KotH has them.
+                for (int i = 0; i < old.Questions.Count && i < k.Questions.Count; i++)
+                {
+                    k.Questions[i].Properties.BeenAsked = old.Questions[i].Properties.BeenAsked;
+                }
                 kip.Koth = k;
                 if (host == HostStatus.Server)
                 {
@@ -449,7 +456,15 @@ namespace KotHBot
                     kip.askQuestion();
                     return;
                 }
-                kip.TimeStillGoing = kip.Participants;
+                List<Person> waiting = new List<Person>();
+                foreach (Person p in lobbyServer.People)
+                {
+                    if (kip[p.Name] == p && !leftKotH.Contains(p))
+                    {
+                        waiting.Add(p);
+                    }
+                }
+                kip.TimeStillGoing = waiting;
                 int index = questionsComboBox.SelectedIndex;
                 kip.askQuestion();
                 sendToParticipants(new Message(Message.Types.StartQuestion, index));
@@ -674,7 +689,8 @@ namespace KotHBot
             endTimeButton.Enabled = addTimeButton.Enabled = subtractTimeButton.Enabled = runs && asking;
             questionsComboBox.Enabled = runs;
             submitMarksButton.Enabled = running && host == HostStatus.Server && !asking && kip.State == KotHInProgress.States.TallyingAnswers;
-            commitChangesButton.Enabled = viewPendingButton.Enabled = running && host == HostStatus.Server && kip.PendingChanges.Count + kip.PendingNewMarks.Count > 0;
+            commitChangesButton.Enabled = running && host == HostStatus.Server && kip.PendingChanges.Count > 0;
+            viewPendingButton.Enabled = running && host == HostStatus.Server && kip.PendingChanges.Count + kip.PendingNewMarks.Count > 0;
         }
 
         public void updatePendingChanges()
@@ -979,7 +995,7 @@ namespace KotHBot
                 }
                 return;
             }
-            ChatMessage cm = new ChatMessage(UserName, text, true);
+            ChatMessage cm = new ChatMessage(host == HostStatus.Server ? lobbyServer.HostPerson.Name : lobbyClient.Name, text, true);
             if (host == HostStatus.Server)
             {
                 cm.Special = ChatMessage.EnumSpecialMessages.HostMessage;
@@ -1245,6 +1261,7 @@ namespace KotHBot
             kip = new KotHInProgress((KotH)koth.Clone(), lobbyWindow.ChatBoxes[0], me, this);
             kip.IsSelfRun = false;
             kip.TimeLabel = timeLabel;
+            leftKotH.Clear();
             foreach (Person p in lobbyServer.People)
             {
                 if (p != me)
@@ -1282,9 +1299,27 @@ namespace KotHBot
             {
                 kip.addPerson(p);
             }
+            leftKotH.Remove(p);
             kip.addPersonToTimeStillGoing(p);
             answerWindow.addNewChatTab(p.Name, kip.Host, p);
             sendKotHInProgress(p);
+            redrawAllResultsDisplays();
+        }
+
+        /// <summary>
+        /// A lobby member took another name: the KotH's participant and its answer tab follow it.
+        /// </summary>
+        public void personRenamed(string oldName, string newName)
+        {
+            if (kip == null)
+            {
+                return;
+            }
+            if (kip[oldName] != null)
+            {
+                kip[oldName].Name = newName;
+            }
+            answerWindow.renameTab(oldName, newName);
             redrawAllResultsDisplays();
         }
 
@@ -1328,6 +1363,7 @@ namespace KotHBot
                     }
                     break;
                 case Message.Types.AbortKothInProgress:
+                    leftKotH.Add(p);
                     participantLeft(p, false);
                     break;
             }

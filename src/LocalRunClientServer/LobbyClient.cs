@@ -103,6 +103,10 @@ namespace KotHBot.LocalRunClientServer
 
         public virtual void received(ISocketConnection c, Message m)
         {
+            if (leaving)
+            {
+                return;
+            }
             if (m.Type == Message.Types.Acknowledgement)
             {
                 acks.ackReceived((int)m.Object);
@@ -164,6 +168,7 @@ namespace KotHBot.LocalRunClientServer
                         mainWindow.UserName = name;
                     }
                     mainWindow.showBotMessageInLobby(cu.oldname + " is now known as " + cu.newname);
+                    mainWindow.personRenamed(cu.oldname, cu.newname);
                     break;
                 case Message.Types.PersonLeavingChat:
                     mainWindow.LobbyWindow.removePersonFromLobby(new Person((string)m.Object));

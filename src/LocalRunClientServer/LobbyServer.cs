@@ -132,6 +132,7 @@ namespace KotHBot.LocalRunClientServer
             p.Name = newName;
             mainWindow.LobbyWindow.addPersonToLobby(p);
             mainWindow.showBotMessageInLobby(cu.oldname + " is now known as " + newName);
+            mainWindow.personRenamed(cu.oldname, newName);
             sendToAll(new Message(Message.Types.PersonEnteringChat, cu), null);
         }
 

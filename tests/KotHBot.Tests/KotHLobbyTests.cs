@@ -174,21 +174,61 @@ namespace KotHBot.Tests
         public void EditingARunningKotHUpdatesParticipants()
         {
             runKotH();
+            KotHEditor editor = h.openKotHEditor(false);
             askAndEnd(0, "paris");
             h.submitMarks();
-            KotHEditor editor = h.openKotHEditor(false);
             TestUtil.AddQuestion(editor.GetKotH, "Largest ocean?", 30, "Pacific");
             editor.GetKotH.Questions[1].QuestionText = "Two colours of the sky";
             editor.doneClicked = true;
             editor.Close();
             TestUtil.WaitFor(() => a.KotHInProgress.Koth.Questions.Count == 3 && b.KotHInProgress.Koth.Questions.Count == 3);
             Assert.Equal("Two colours of the sky", a.KotHInProgress.Koth.Questions[1].QuestionText);
+            Assert.True(h.KotHInProgress.Koth.Questions[0].Properties.BeenAsked);
+            Assert.True(a.KotHInProgress.Koth.Questions[0].Properties.BeenAsked);
             Assert.Equal(3, h.AskQuestionsComboBox.Items.Count);
             h.AskQuestionsComboBox.SelectedIndex = 2;
             h.askQuestion();
             TestUtil.WaitFor(() => kothText(a).Contains("Largest ocean?"));
             a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "pacific");
             TestUtil.WaitFor(() => h.KotHInProgress["Ann"].KothResults.QuestionResults[1].TotalScore == 1);
+        }
+
+        [Fact]
+        public void RenamedParticipantIsMarkedAndListedUnderTheNewName()
+        {
+            runKotH();
+            b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "/nick Bea");
+            TestUtil.WaitFor(() => a.KotHInProgress["Bea"] != null && b.KotHInProgress["Bea"] != null);
+            h.askQuestion();
+            TestUtil.WaitFor(() => b.KotHInProgress.State == KotHInProgress.States.AskingQuestion);
+            b.chatTextEntered(b.AnswerWindows.ChatBoxes[0], "paris");
+            TestUtil.WaitFor(() => h.KotHInProgress["Bea"].KothResults.QuestionResults[0].TotalScore == 1);
+            Assert.Contains("paris", h.AnswerWindows.getChatWithTabTitle("Bea").getChatText());
+            Assert.Contains("1. Bea", leaderboard(a));
+        }
+
+        [Fact]
+        public void LeaversAreNotWaitedForAndLateJoinersScoreAsTheHost()
+        {
+            runKotH();
+            askAndEnd(0, "paris");
+            MainWindow c = join("Cy");
+            TestUtil.WaitFor(() => c.KotHInProgress != null);
+            h.KotHInProgress.savePendingNewMark("Bob", 2, 2);
+            h.submitMarks();
+            TestUtil.WaitFor(() => c.KotHInProgress.State == KotHInProgress.States.BetweenQuestions);
+            Assert.Equal(new[] { 1, 2, 0 }, new[] { "Ann", "Bob", "Cy" }.Select(n => score(c, n)).ToArray());
+
+            b.AnswerWindows.ConfirmExit = false;
+            b.AnswerWindows.Close();
+            b.chatTextEntered(b.LobbyWindow.ChatBoxes[0], "bye");
+            TestUtil.WaitFor(() => TestUtil.LobbyText(h).Contains("<Bob> bye"));
+            Assert.NotNull(h.KotHInProgress["Bob"]);
+            h.AskQuestionsComboBox.SelectedIndex = 1;
+            h.askQuestion();
+            h.endTime();
+            TestUtil.WaitFor(() => h.KotHInProgress.State == KotHInProgress.States.TallyingAnswers);
+            TestUtil.WaitFor(() => TestUtil.LobbyText(a).Contains("TIME is up for everyone!"));
         }
 
         [Fact]

@@ -38,6 +38,7 @@ namespace KotHBot.Tests
             MainWindow h = host("Hank", null);
             MainWindow a = join("Ann");
             MainWindow b = join("Bob");
+            a.UserName = "Bob";
             a.chatTextEntered(a.LobbyWindow.ChatBoxes[0], "hello all");
             TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("<Ann> hello all") && TestUtil.LobbyText(h).Contains("<Ann> hello all"));
             h.chatTextEntered(h.LobbyWindow.ChatBoxes[0], "/me waves");

@@ -144,8 +144,11 @@ namespace KotHBot.Tests
             TestUtil.WaitFor(() => TestUtil.LobbyText(b).Contains("*** Ann has left the room ***"));
             Assert.Equal(new[] { "Hank", "Bob" }, TestUtil.People(h.LobbyWindow));
 
-            ((KotHBot.RemoteClientServer.RelayHost)typeof(MainWindow).GetField("relayHost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(h)).close();
+            h.LobbyWindow.ConfirmExit = false;
+            h.LobbyWindow.Close();
             TestUtil.WaitFor(() => told.Contains("Bob: The host has closed the lobby."));
+            TestUtil.Pump(300);
+            Assert.Single(told.Where(t => t == "Bob: The host has closed the lobby."));
             Assert.Equal(MainWindow.HostStatus.Selfrun, b.Host);
         }
     }
