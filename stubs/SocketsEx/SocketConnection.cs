@@ -1,3 +1,7 @@
+/*
+ * STAND-IN: part of the small replacement for the outside socket library
+ * ALAZ.SystemEx.NetEx.SocketsEx; see ISocketConnection.cs.
+ */
 using System;
 using System.IO;
 using System.Net;
@@ -17,7 +21,9 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         private readonly Action<SocketConnection> closed;
         private readonly object sendLock = new object();
         private readonly object stateLock = new object();
+        private readonly IPEndPoint remoteEndPoint;
         private volatile bool isClosed;
+        private object userData;
 
         /// <summary>
         /// Wraps a connected client; closed, if given, is called once when the connection closes.
@@ -27,36 +33,25 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
             client.NoDelay = true;
             socket = client.Client;
             stream = client.GetStream();
-            RemoteEndPoint = (IPEndPoint)socket.RemoteEndPoint;
+            remoteEndPoint = (IPEndPoint)socket.RemoteEndPoint;
             this.service = service;
             this.closed = closed;
         }
 
-        public object UserData { get; set; }
-
-        public bool Connected
+        public object UserData
         {
-            get { return !isClosed; }
+            get { return userData; }
+            set { userData = value; }
         }
 
-        public IPEndPoint RemoteEndPoint { get; }
-
         /// <summary>
-        /// Tells the service of the connection, then starts the background reader thread.
+        /// Starts the background reader thread.
         /// </summary>
         public void Open()
         {
-            try
-            {
-                service.OnConnected(this);
-            }
-            catch (Exception ex)
-            {
-                Console.Error.WriteLine("SocketsEx: OnConnected failed: " + ex);
-            }
-            var reader = new Thread(ReadLoop);
+            Thread reader = new Thread(new ThreadStart(this.readLoop));
             reader.IsBackground = true;
-            reader.Name = "SocketsEx reader " + RemoteEndPoint;
+            reader.Name = "SocketsEx reader " + remoteEndPoint;
             reader.Start();
         }
 
@@ -87,25 +82,25 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
             // Closed outside the send lock, so OnDisconnected may send on other connections.
             if (failed)
             {
-                Close();
+                close();
             }
         }
 
         public void BeginDisconnect()
         {
-            Close();
+            close();
         }
 
-        private void ReadLoop()
+        private void readLoop()
         {
             try
             {
-                var header = new byte[4];
-                while (ReadExactly(header))
+                byte[] header = new byte[4];
+                while (readExactly(header))
                 {
                     int length = header[0] | header[1] << 8 | header[2] << 16 | header[3] << 24;
-                    var buffer = new byte[length];
-                    if (!ReadExactly(buffer))
+                    byte[] buffer = new byte[length];
+                    if (!readExactly(buffer))
                     {
                         break;
                     }
@@ -123,13 +118,13 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
             {
                 // The peer went away or the socket was closed here; either way, disconnect.
             }
-            Close();
+            close();
         }
 
         /// <summary>
         /// Fills the buffer; false when the stream ends first.
         /// </summary>
-        private bool ReadExactly(byte[] buffer)
+        private bool readExactly(byte[] buffer)
         {
             int offset = 0;
             while (offset < buffer.Length)
@@ -144,7 +139,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
             return true;
         }
 
-        private void Close()
+        private void close()
         {
             lock (stateLock)
             {
@@ -163,7 +158,10 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
                 // Already shut down or never fully connected.
             }
             socket.Close();
-            closed?.Invoke(this);
+            if (closed != null)
+            {
+                closed(this);
+            }
             try
             {
                 service.OnDisconnected(this);

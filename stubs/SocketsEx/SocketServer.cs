@@ -1,3 +1,7 @@
+/*
+ * STAND-IN: part of the small replacement for the outside socket library
+ * ALAZ.SystemEx.NetEx.SocketsEx; see ISocketConnection.cs.
+ */
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -15,6 +19,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         private readonly object stateLock = new object();
         private readonly List<SocketConnection> connections = new List<SocketConnection>();
         private TcpListener listener;
+        private int port;
         private bool stopped;
 
         public SocketServer(ISocketService service)
@@ -25,7 +30,10 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         /// <summary>
         /// The port actually listened on (useful after Start(0)).
         /// </summary>
-        public int Port { get; private set; }
+        public int Port
+        {
+            get { return port; }
+        }
 
         /// <summary>
         /// Listens on all addresses at the port (0 = any free port); throws SocketException when
@@ -35,14 +43,14 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         {
             lock (stateLock)
             {
-                var newListener = new TcpListener(IPAddress.Any, port);
+                TcpListener newListener = new TcpListener(IPAddress.Any, port);
                 newListener.Start();
                 listener = newListener;
-                Port = ((IPEndPoint)newListener.LocalEndpoint).Port;
+                this.port = ((IPEndPoint)newListener.LocalEndpoint).Port;
             }
-            var acceptor = new Thread(AcceptLoop);
+            Thread acceptor = new Thread(new ThreadStart(this.acceptLoop));
             acceptor.IsBackground = true;
-            acceptor.Name = "SocketsEx accept " + Port;
+            acceptor.Name = "SocketsEx accept " + this.port;
             acceptor.Start();
         }
 
@@ -62,14 +70,17 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
                 open = connections.ToArray();
                 connections.Clear();
             }
-            listener?.Stop();
-            foreach (var connection in open)
+            if (listener != null)
+            {
+                listener.Stop();
+            }
+            foreach (SocketConnection connection in open)
             {
                 connection.BeginDisconnect();
             }
         }
 
-        private void AcceptLoop()
+        private void acceptLoop()
         {
             while (true)
             {
@@ -89,7 +100,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
                 SocketConnection connection;
                 try
                 {
-                    connection = new SocketConnection(client, service, Forget);
+                    connection = new SocketConnection(client, service, new Action<SocketConnection>(this.forget));
                 }
                 catch (Exception)
                 {
@@ -110,7 +121,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
             }
         }
 
-        private void Forget(SocketConnection connection)
+        private void forget(SocketConnection connection)
         {
             lock (stateLock)
             {
@@ -127,16 +138,16 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         private const int ConnectTimeoutMilliseconds = 5000;
 
         /// <summary>
-        /// Connects by TCP (SocketException when nothing answers within about 5 s), tells the
-        /// service through OnConnected, then starts reading.
+        /// Connects by TCP (SocketException when nothing answers within about 5 s), then starts
+        /// reading.
         /// </summary>
         public static ISocketConnection Connect(string host, int port, ISocketService service)
         {
-            var client = new TcpClient();
+            TcpClient client = new TcpClient();
             SocketConnection connection;
             try
             {
-                var result = client.BeginConnect(host, port, null, null);
+                IAsyncResult result = client.BeginConnect(host, port, null, null);
                 if (!result.AsyncWaitHandle.WaitOne(ConnectTimeoutMilliseconds))
                 {
                     throw new SocketException((int)SocketError.TimedOut);
