@@ -25,6 +25,10 @@ namespace KotHBot
 
         public enum HostStatus { Selfrun, Server, Client }
 
+        public delegate void TellDelegate(string text);
+        public delegate string AskPasswordDelegate(bool lobby);
+        public delegate string[] ChooseHostDelegate(ListOfHostsDialog dialog);
+
         private HostStatus host;
         private KotH koth;
         private KotHInProgress kip;
@@ -42,21 +46,21 @@ namespace KotHBot
         /// Tells the user what happened; asks for a password (true: the lobby's new password),
         /// giving null when cancelled. Both open a box; tests replace them.
         /// </summary>
-        public Action<string> Tell;
-        public Func<bool, string> AskPassword;
+        public TellDelegate Tell;
+        public AskPasswordDelegate AskPassword;
 
         /// <summary>
         /// Shows the relay's hosts and gives the chosen host's name and password, or null when
         /// cancelled. It opens a box; tests replace it.
         /// </summary>
-        public Func<ListOfHostsDialog, string[]> ChooseHost;
+        public ChooseHostDelegate ChooseHost;
 
         public MainWindow()
         {
             InitializeComponent();
-            Tell = delegate(string text) { MessageBox.Show(this, text, PROGRAM_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information); };
-            AskPassword = showPasswordDialog;
-            ChooseHost = showHostsDialog;
+            Tell = new TellDelegate(showMessage);
+            AskPassword = new AskPasswordDelegate(showPasswordDialog);
+            ChooseHost = new ChooseHostDelegate(showHostsDialog);
             InitSettings.init();
             host = HostStatus.Selfrun;
             showLeaderboard = true;
@@ -341,9 +345,13 @@ namespace KotHBot
         public string selfRun()
         {
             string problem = canStartKotH();
-            if (problem != null || host != HostStatus.Selfrun)
+            if (problem != null)
             {
-                return problem ?? "Leave the lobby first.";
+                return problem;
+            }
+            if (host != HostStatus.Selfrun)
+            {
+                return "Leave the lobby first.";
             }
             Person player = new Person(UserName);
             Person bot = new Person(PROGRAM_NAME, true);
@@ -1151,7 +1159,16 @@ namespace KotHBot
         private string showPasswordDialog(bool lobby)
         {
             EnterPasswordDialog dialog = new EnterPasswordDialog(lobby);
-            return dialog.ShowDialog(this) == DialogResult.OK ? (dialog.Password ?? "") : null;
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+            {
+                return null;
+            }
+            return dialog.Password == null ? "" : dialog.Password;
+        }
+
+        private void showMessage(string text)
+        {
+            MessageBox.Show(this, text, PROGRAM_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         /// <summary>
@@ -1252,9 +1269,13 @@ namespace KotHBot
         public string runToLobby()
         {
             string problem = canStartKotH();
-            if (problem != null || host != HostStatus.Server)
+            if (problem != null)
             {
-                return problem ?? "Host a lobby first.";
+                return problem;
+            }
+            if (host != HostStatus.Server)
+            {
+                return "Host a lobby first.";
             }
             Person me = lobbyServer.HostPerson;
             answerWindow = new ChatWindow(true);
@@ -1364,7 +1385,7 @@ namespace KotHBot
                     break;
                 case Message.Types.AbortKothInProgress:
                     leftKotH.Add(p);
-                    participantLeft(p, false);
+                    participantLeft(p);
                     break;
             }
         }
@@ -1373,7 +1394,7 @@ namespace KotHBot
         /// A participant left the KotH (or the lobby): one who has answered nothing is removed
         /// everywhere.
         /// </summary>
-        public void participantLeft(Person p, bool leftLobby)
+        public void participantLeft(Person p)
         {
             if (kip == null || kip[p.Name] != p)
             {
@@ -1383,7 +1404,10 @@ namespace KotHBot
             bool answered = false;
             foreach (QuestionResults qr in p.KothResults.QuestionResults)
             {
-                answered |= qr.Scores.Exists(delegate(int score) { return score != 0; });
+                foreach (int score in qr.Scores)
+                {
+                    answered |= score != 0;
+                }
             }
             if (!answered)
             {

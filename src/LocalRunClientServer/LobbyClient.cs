@@ -10,13 +10,13 @@ namespace KotHBot.LocalRunClientServer
     /// </summary>
     public class LobbyClient : IMessageHandler
     {
-        protected MainWindow mainWindow;
-        protected ISocketConnection connection;
+        private MainWindow mainWindow;
+        private ISocketConnection connection;
         private AckSystem acks;
         private MessagesReceived messagesReceived;
         private bool joined;
         private bool leaving;
-        protected string name;
+        private string name;
 
         public LobbyClient(MainWindow mw, string myName)
         {
@@ -97,11 +97,7 @@ namespace KotHBot.LocalRunClientServer
             mainWindow.showInLobby(cm);
         }
 
-        public void connected(ISocketConnection c)
-        {
-        }
-
-        public virtual void received(ISocketConnection c, Message m)
+        public void received(ISocketConnection c, Message m)
         {
             if (leaving)
             {

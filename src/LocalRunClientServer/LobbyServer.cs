@@ -157,10 +157,6 @@ namespace KotHBot.LocalRunClientServer
             }
         }
 
-        public void connected(ISocketConnection connection)
-        {
-        }
-
         public void received(ISocketConnection connection, Message m)
         {
             Person p = connection.UserData as Person;
@@ -301,7 +297,7 @@ namespace KotHBot.LocalRunClientServer
             ChatMessage cm = new ChatMessage(p.Name, "", true);
             cm.Special = ChatMessage.EnumSpecialMessages.LeftRoom;
             mainWindow.showInLobby(cm);
-            mainWindow.participantLeft(p, true);
+            mainWindow.participantLeft(p);
         }
 
         public void disconnected(ISocketConnection connection)

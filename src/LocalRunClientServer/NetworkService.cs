@@ -9,7 +9,6 @@ namespace KotHBot.LocalRunClientServer
     /// </summary>
     public interface IMessageHandler
     {
-        void connected(ISocketConnection connection);
         void received(ISocketConnection connection, Message m);
         void disconnected(ISocketConnection connection);
     }
@@ -23,28 +22,33 @@ namespace KotHBot.LocalRunClientServer
         private Form form;
         private IMessageHandler handler;
 
+        public delegate void ReceivedDelegate(ISocketConnection connection, Message m);
+        public delegate void DisconnectedDelegate(ISocketConnection connection);
+
         public NetworkService(Form f, IMessageHandler h)
         {
             form = f;
             handler = h;
         }
 
+        /// <summary>
+        /// A connection is first handled when its first message arrives.
+        /// </summary>
         public void OnConnected(ISocketConnection connection)
         {
-            form.BeginInvoke((MethodInvoker)delegate { handler.connected(connection); });
         }
 
         public void OnReceived(ISocketConnection connection, byte[] buffer)
         {
             Message m = Util.getBytesAsMessage(buffer);
-            form.BeginInvoke((MethodInvoker)delegate { handler.received(connection, m); });
+            form.BeginInvoke(new ReceivedDelegate(handler.received), new object[] { connection, m });
         }
 
         public void OnDisconnected(ISocketConnection connection)
         {
             if (!form.IsDisposed)
             {
-                form.BeginInvoke((MethodInvoker)delegate { handler.disconnected(connection); });
+                form.BeginInvoke(new DisconnectedDelegate(handler.disconnected), new object[] { connection });
             }
         }
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Net;
 using ALAZ.SystemEx.NetEx.SocketsEx;
 using KotHBot.LocalRunClientServer;
 
@@ -53,10 +52,6 @@ namespace KotHBot.RemoteClientServer
             connections.Remove(name);
         }
 
-        public void connected(ISocketConnection connection)
-        {
-        }
-
         public void received(ISocketConnection connection, Message m)
         {
             switch (m.Type)
@@ -98,6 +93,7 @@ namespace KotHBot.RemoteClientServer
     {
         private RelayHost relayHost;
         private string name;
+        private object userData;
 
         public RelayConnection(RelayHost host, string personName)
         {
@@ -118,16 +114,10 @@ namespace KotHBot.RemoteClientServer
             relayHost.forget(name);
         }
 
-        public object UserData { get; set; }
-
-        public bool Connected
+        public object UserData
         {
-            get { return true; }
-        }
-
-        public IPEndPoint RemoteEndPoint
-        {
-            get { return null; }
+            get { return userData; }
+            set { userData = value; }
         }
     }
 }

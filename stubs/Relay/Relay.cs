@@ -77,18 +77,17 @@ namespace KotHBotRelay
             return list;
         }
 
+        public void OnConnected(ISocketConnection connection)
+        {
+            connection.UserData = new Peer();
+        }
+
         public void OnReceived(ISocketConnection connection, byte[] buffer)
         {
             Message m = Util.getBytesAsMessage(buffer);
             lock (relayLock)
             {
                 Peer peer = (Peer)connection.UserData;
-                if (peer == null)
-                {
-                    // A connection's first message: it is not yet a host or a participant.
-                    peer = new Peer();
-                    connection.UserData = peer;
-                }
                 if (peer.isHost)
                 {
                     fromHost(peer.host, m);

@@ -2,8 +2,9 @@
  * STAND-IN: a small replacement for the outside socket library ALAZ.SystemEx.NetEx.SocketsEx,
  * which no package registry serves. It holds only what this program calls: real TCP on this
  * machine, one BeginSend arriving as one received buffer (each buffer is framed with a 4-byte
- * length prefix), listening on a port, connecting, disconnecting, and callbacks for a received
- * buffer and a disconnection. Written from the program's callers, not from the original library.
+ * length prefix), listening on a port, connecting, disconnecting, and callbacks for a connection,
+ * a received buffer and a disconnection. Written from the program's callers, not from the
+ * original library.
  */
 namespace ALAZ.SystemEx.NetEx.SocketsEx
 {
@@ -26,11 +27,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         /// <summary>
         /// Whatever the owner wants to keep with the connection (for example its Person).
         /// </summary>
-        object UserData
-        {
-            get;
-            set;
-        }
+        object UserData { get; set; }
     }
 
     /// <summary>
@@ -39,6 +36,7 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
     /// </summary>
     public interface ISocketService
     {
+        void OnConnected(ISocketConnection connection);
         void OnReceived(ISocketConnection connection, byte[] buffer);
         void OnDisconnected(ISocketConnection connection);
     }

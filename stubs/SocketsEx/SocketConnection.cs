@@ -45,10 +45,18 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         }
 
         /// <summary>
-        /// Starts the background reader thread.
+        /// Tells the service of the connection, then starts the background reader thread.
         /// </summary>
         public void Open()
         {
+            try
+            {
+                service.OnConnected(this);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("SocketsEx: OnConnected failed: " + ex);
+            }
             Thread reader = new Thread(new ThreadStart(this.readLoop));
             reader.IsBackground = true;
             reader.Name = "SocketsEx reader " + remoteEndPoint;

@@ -138,8 +138,8 @@ namespace ALAZ.SystemEx.NetEx.SocketsEx
         private const int ConnectTimeoutMilliseconds = 5000;
 
         /// <summary>
-        /// Connects by TCP (SocketException when nothing answers within about 5 s), then starts
-        /// reading.
+        /// Connects by TCP (SocketException when nothing answers within about 5 s), tells the
+        /// service through OnConnected, then starts reading.
         /// </summary>
         public static ISocketConnection Connect(string host, int port, ISocketService service)
         {
