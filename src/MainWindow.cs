@@ -326,6 +326,11 @@ namespace KotHBot
             }
         }
 
+        private void exitMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
         #endregion
 
         #region running a KotH
@@ -519,6 +524,16 @@ namespace KotHBot
         private void endTimeButton_Click(object sender, EventArgs e)
         {
             endTime();
+        }
+
+        private void addTimeButton_Click(object sender, EventArgs e)
+        {
+            addTime((int)secondsBox.Value * 1000);
+        }
+
+        private void subtractTimeButton_Click(object sender, EventArgs e)
+        {
+            addTime(-(int)secondsBox.Value * 1000);
         }
 
         public void endTime()
@@ -852,6 +867,46 @@ namespace KotHBot
             InitSettings.GetSingle().PanelWidth = width;
             InitSettings.saveToFile();
             layoutSidePanel();
+        }
+
+        private void afterNameMenuItem_Click(object sender, EventArgs e)
+        {
+            setTimestamp(InitSettings.TimestampSetting.AfterName);
+        }
+
+        private void beforeNameMenuItem_Click(object sender, EventArgs e)
+        {
+            setTimestamp(InitSettings.TimestampSetting.BeforeName);
+        }
+
+        private void noTimestampMenuItem_Click(object sender, EventArgs e)
+        {
+            setTimestamp(InitSettings.TimestampSetting.None);
+        }
+
+        private void normalFontMenuItem_Click(object sender, EventArgs e)
+        {
+            setFont(InitSettings.FontSetting.Normal);
+        }
+
+        private void largerFontMenuItem_Click(object sender, EventArgs e)
+        {
+            setFont(InitSettings.FontSetting.Larger);
+        }
+
+        private void largestFontMenuItem_Click(object sender, EventArgs e)
+        {
+            setFont(InitSettings.FontSetting.Largest);
+        }
+
+        private void beep10MenuItem_Click(object sender, EventArgs e)
+        {
+            setBeeps(!InitSettings.GetSingle().Beep10, InitSettings.GetSingle().Beep5);
+        }
+
+        private void beep5MenuItem_Click(object sender, EventArgs e)
+        {
+            setBeeps(InitSettings.GetSingle().Beep10, !InitSettings.GetSingle().Beep5);
         }
 
         private void resizeMenuItem_Click(object sender, EventArgs e)
@@ -1480,7 +1535,15 @@ namespace KotHBot
 
         private void showLeaderboardMenuItem_Click(object sender, EventArgs e)
         {
-            showLeaderboard = !showLeaderboard;
+            setShowLeaderboard(!showLeaderboard);
+        }
+
+        /// <summary>
+        /// Shows or hides the leaderboard; on the host the participants follow.
+        /// </summary>
+        public void setShowLeaderboard(bool show)
+        {
+            showLeaderboard = show;
             if (kip != null && host == HostStatus.Server)
             {
                 sendToParticipants(new Message(Message.Types.ToggleLeaderboard, showLeaderboard));

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using KotHBot;
 using KotHBot.Dialogs;
@@ -68,9 +67,9 @@ namespace KotHBot.Tests
             Assert.Contains("The host has chosen to run Tester's KotH", kothText(a));
             Assert.Equal(MainWindow.HostStatus.Client, a.KotHInProgress.HostStatus);
 
-            FieldInfo show = typeof(MainWindow).GetField("showLeaderboard", BindingFlags.NonPublic | BindingFlags.Instance);
-            typeof(MainWindow).GetMethod("showLeaderboardMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(h, new object[] { null, null });
-            TestUtil.WaitFor(() => !(bool)show.GetValue(a) && !(bool)show.GetValue(b));
+            h.setShowLeaderboard(false);
+            TestUtil.WaitFor(() => !a.Controls.Find("leaderboardLabel", true)[0].Visible && !b.Controls.Find("leaderboardLabel", true)[0].Visible);
+            Assert.True(h.Controls.Find("leaderboardLabel", true)[0].Visible);
         }
 
         [Fact]
@@ -124,7 +123,7 @@ namespace KotHBot.Tests
 
         private static string commitText(MainWindow mw)
         {
-            return ((Button)typeof(MainWindow).GetField("commitChangesButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mw)).Text;
+            return mw.Controls.Find("commitChangesButton", true)[0].Text;
         }
 
         [Fact]
@@ -166,7 +165,7 @@ namespace KotHBot.Tests
 
         private static string[] leaderboard(MainWindow mw)
         {
-            ListView list = (ListView)typeof(MainWindow).GetField("leaderboardListView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mw);
+            ListView list = (ListView)mw.Controls.Find("leaderboardListView", true)[0];
             return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
 
