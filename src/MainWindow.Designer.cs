@@ -107,7 +107,7 @@ namespace KotHBot
             this.optionsMenu});
             this.menuStrip.Location = new System.Drawing.Point(0, 0);
             this.menuStrip.Name = "menuStrip";
-            this.menuStrip.Size = new System.Drawing.Size(1000, 24);
+            this.menuStrip.Size = new System.Drawing.Size(1180, 24);
             this.menuStrip.TabIndex = 4;
             // 
             // fileMenu
@@ -342,7 +342,7 @@ namespace KotHBot
             this.namePanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.namePanel.Location = new System.Drawing.Point(0, 28);
             this.namePanel.Name = "namePanel";
-            this.namePanel.Size = new System.Drawing.Size(1000, 28);
+            this.namePanel.Size = new System.Drawing.Size(1180, 28);
             this.namePanel.TabIndex = 3;
             // 
             // nameLabel
@@ -381,17 +381,17 @@ namespace KotHBot
             this.sidePanel.Controls.Add(this.responseLabel);
             this.sidePanel.Controls.Add(this.responseBorder);
             this.sidePanel.Dock = System.Windows.Forms.DockStyle.Right;
-            this.sidePanel.Location = new System.Drawing.Point(720, 56);
+            this.sidePanel.Location = new System.Drawing.Point(900, 56);
             this.sidePanel.Name = "sidePanel";
-            this.sidePanel.Size = new System.Drawing.Size(280, 664);
+            this.sidePanel.Size = new System.Drawing.Size(280, 904);
             this.sidePanel.TabIndex = 2;
             // 
             // sideSplitter
             // 
             this.sideSplitter.Dock = System.Windows.Forms.DockStyle.Right;
-            this.sideSplitter.Location = new System.Drawing.Point(717, 56);
+            this.sideSplitter.Location = new System.Drawing.Point(897, 56);
             this.sideSplitter.Name = "sideSplitter";
-            this.sideSplitter.Size = new System.Drawing.Size(3, 664);
+            this.sideSplitter.Size = new System.Drawing.Size(3, 904);
             this.sideSplitter.TabIndex = 1;
             this.sideSplitter.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.sideSplitter_SplitterMoved);
             // 
@@ -615,7 +615,7 @@ namespace KotHBot
             // 
             // MainWindow
             // 
-            this.ClientSize = new System.Drawing.Size(1000, 720);
+            this.ClientSize = new System.Drawing.Size(1180, 960);
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStrip;
             this.Controls.Add(this.sideSplitter);
