@@ -215,7 +215,8 @@ namespace KotHBot
             if (kip != null)
             {
                 KotH old = kip.Koth;
-                // Questions asked or cancelled while the editor was open stay as the running KotH has them.
+                // Questions asked or cancelled while the editor was open stay as the running KotH has
+                // them.
                 for (int i = 0; i < old.Questions.Count && i < k.Questions.Count; i++)
                 {
                     k.Questions[i].Properties.BeenAsked = old.Questions[i].Properties.BeenAsked;
