@@ -32,6 +32,9 @@ namespace KotHBot {
 		public void removeLastQuestionResult() {
 			if (questionResults != null && questionResults.Count > 0) {
 				questionResults.RemoveAt(questionResults.Count - 1);
+				if (questionsAsked.Count > questionResults.Count) {
+					questionsAsked.RemoveAt(questionsAsked.Count - 1);
+				}
 			}
 		}
 
@@ -52,7 +55,7 @@ namespace KotHBot {
 
 		public void addQuestionResult(int questionIndex, QuestionResults qr) {
 			// A repeated call for the same question adds another result but no second index, and
-			// removeLastQuestionResult drops only the result.
+			// removeLastQuestionResult drops the index only with the last result that it pairs.
 			if (questionsAsked.Count == 0 || questionsAsked[questionsAsked.Count - 1] != questionIndex) {
 				questionsAsked.Add(questionIndex);
 			}

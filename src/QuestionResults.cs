@@ -172,7 +172,7 @@ namespace KotHBot
                     {
                         // this question was all or nothing, and the user
                         // got all the right answers. Thus, give them the AON
-                        scores[scores.Count - 2] = question.Properties.AllOrNothing - totalScore;
+                        scores[scores.Count - 2] += question.Properties.AllOrNothing - totalScore;
                         totalScore = question.Properties.AllOrNothing;
                     }
                     else
@@ -185,7 +185,7 @@ namespace KotHBot
                 {
                     // With only one correct in that example, the total is 2, so this slot becomes
                     // -2 and the total 0.
-                    scores[scores.Count - 2] = -totalScore;
+                    scores[scores.Count - 2] -= totalScore;
                     totalScore = 0;
                 }
             }

@@ -304,10 +304,39 @@ namespace KotHBot
         public static Message getBytesAsMessage(byte[] b)
         {
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new MessageBinder();
             MemoryStream stream = new MemoryStream(b);
             Message m;
             m = (Message)formatter.Deserialize(stream);
             return m;
+        }
+
+        /// <summary>
+        /// Lets the formatter build only the types that messages hold: the program's own, Object,
+        /// Color, primitives, strings and lists of these. Bytes from another machine that name any
+        /// other type are refused.
+        /// </summary>
+        private class MessageBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type t = Type.GetType(typeName + ", " + assemblyName);
+                if (t == null || !isMessageType(t))
+                {
+                    throw new SerializationException("A message cannot hold the type " + typeName + ".");
+                }
+                return t;
+            }
+
+            private static bool isMessageType(Type t)
+            {
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    return isMessageType(t.GetGenericArguments()[0]);
+                }
+                return t.Assembly == typeof(Message).Assembly || t.IsPrimitive || t == typeof(string)
+                    || t == typeof(object) || t == typeof(System.Drawing.Color);
+            }
         }
 
         public static bool isWhisperString(string s)

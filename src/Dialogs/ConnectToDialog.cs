@@ -300,7 +300,7 @@ namespace KotHBot.Dialogs
             // 
             // helpButton
             // 
-            this.helpButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.helpButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.helpButton.Location = new System.Drawing.Point(12, 111);
             this.helpButton.Name = "helpButton";
             this.helpButton.Size = new System.Drawing.Size(55, 23);

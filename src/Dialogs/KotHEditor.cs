@@ -127,12 +127,12 @@ namespace KotHBot.Dialogs {
                 }
             }
             // This check runs after the discard prompt and only when Done was pressed, so Cancel
-            // never asks for a password. Setting e.Cancel here does not stop the next block, which
-            // still pushes the edited KotH to the parent.
+            // never asks for a password. The editor then stays open and the parent keeps its KotH.
             if (doneClicked && passwordCheck.Checked && passwordText.Text.Length == 0) {
                 MessageBox.Show("You have not entered a valid password. Please enter a password, or turn off password protection.", "Password",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;
+                return;
             }
             // The parent window receives the edited clone only through this call; cancelling
             // leaves the KotH passed to the constructor untouched, because every edit went to the
@@ -382,6 +382,7 @@ namespace KotHBot.Dialogs {
                 currExactBox.Checked = a.ExactSpelling;
                 currRequiredBox.Checked = a.RequiredAnswer;
                 currPointsBox.Text = String.Format("{0}", a.Points);
+                currPoints = a.Points;
             }
             else {
                 currAnswerBox.Text = "";

@@ -73,8 +73,9 @@ namespace KotHBot.Dialogs {
         /// </summary>
         private void addQuesButton_Click(object sender, EventArgs e) {
             int index = questionListBox.SelectedIndex;
-            // The first flag allows adding bonus questions only to a base question. Both flags
-            // require a selection that is not an old question.
+            // The first flag allows inserting before the selection only at a base question, so no
+            // group is split; the second allows bonus layers. Both require a selection that is not
+            // an old question.
             AddNewQuestionDialog diag = new AddNewQuestionDialog(
                 index >= 0 && questions[index].Properties.BonusLayers == 0 && (kip == null || !(questionListBox.SelectedIndex < oldCount)),
                 index >= 0 && (kip == null || !(questionListBox.SelectedIndex < oldCount)),
@@ -184,9 +185,7 @@ namespace KotHBot.Dialogs {
                 removeButton.Enabled = false;
                 return;
             }
-            if(kip == null || questionListBox.SelectedIndex >= oldCount) {
-                removeButton.Enabled = true;
-            }
+            removeButton.Enabled = kip == null || questionListBox.SelectedIndex >= oldCount;
             if(canMoveUp()) {
                 moveUpButton.Enabled = true;
             }if(canMoveDown()) {

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using KotHBot;
 using KotHBot.Dialogs;
 using Xunit;
@@ -47,6 +48,7 @@ namespace KotHBot.Tests
             try
             {
                 KotH k = TestUtil.MakeKotH();
+                k.Questions[0].Answers[0].Points = 3;
                 k.IsPassProtected = true;
                 k.Password = "secret";
                 mw.updateKotH(k);
@@ -56,6 +58,16 @@ namespace KotHBot.Tests
 
                 KotHEditor editor = mw.openKotHEditor(false);
                 Assert.Same(mw, editor.MdiParent);
+                // Typing the question's default points over an answer's own points is kept.
+                ((TabControl)editor.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+                ((ComboBox)editor.Controls.Find("currQuestionBox", true)[0]).SelectedIndex = 0;
+                ((ListView)editor.Controls.Find("answerListView", true)[0]).Items[0].Selected = true;
+                TextBox points = (TextBox)editor.Controls.Find("currPointsBox", true)[0];
+                Assert.Equal("3", points.Text);
+                editor.ActiveControl = points;
+                points.Text = "1";
+                editor.ActiveControl = editor.Controls.Find("answerBox", true)[0];
+                Assert.Equal(1, editor.GetKotH.Questions[0].Answers[0].Points);
                 editor.GetKotH.Title = "Edited";
                 editor.doneClicked = true;
                 editor.Close();

@@ -190,6 +190,20 @@ namespace KotHBot.Tests
             TestUtil.WaitFor(() => kothText(a).Contains("Largest ocean?"));
             a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "pacific");
             TestUtil.WaitFor(() => h.KotHInProgress["Ann"].KothResults.QuestionResults[1].TotalScore == 1);
+
+            // In Modify Questions a question added in this run can be removed, an old one not.
+            ModifyQuestionsEditor modify = new ModifyQuestionsEditor(h.KotHInProgress.Koth.Defaults, h.KotHInProgress);
+            modify.Questions = new List<Question>(h.KotHInProgress.Koth.Questions);
+            modify.Questions.Add(new Question(4, 0, h.KotHInProgress.Koth.Defaults));
+            modify.Show();
+            ListBox list = (ListBox)modify.Controls.Find("questionListBox", true)[0];
+            list.Items.Add("4");
+            Button remove = (Button)modify.Controls.Find("removeButton", true)[0];
+            list.SelectedIndex = 3;
+            Assert.True(remove.Enabled);
+            list.SelectedIndex = 0;
+            Assert.False(remove.Enabled);
+            modify.Dispose();
         }
 
         [Fact]

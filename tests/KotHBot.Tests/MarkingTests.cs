@@ -1,3 +1,4 @@
+using System.Linq;
 using KotHBot;
 using Xunit;
 
@@ -102,6 +103,34 @@ namespace KotHBot.Tests
             half.processAnswer("wrong", true);
             half.finalizeMarking();
             Assert.Equal(0, half.TotalScore);
+
+            // A penalty already taken stays in the slots, which still add up to the total.
+            q.Properties.PointsPerIncorrectAnswer = 1;
+            q.Properties.AllowInfinite = true;
+            QuestionResults penalised = new QuestionResults(q);
+            penalised.processAnswer("wrong", true);
+            penalised.processAnswer("apple", true);
+            penalised.processAnswer("banana", true);
+            penalised.finalizeMarking();
+            Assert.Equal(10, penalised.TotalScore);
+            Assert.Equal(10, penalised.Scores.Sum());
+            QuestionResults failed = new QuestionResults(q);
+            failed.processAnswer("wrong", true);
+            failed.processAnswer("apple", true);
+            failed.finalizeMarking();
+            Assert.Equal(0, failed.TotalScore);
+            Assert.Equal(0, failed.Scores.Sum());
+        }
+
+        [Fact]
+        public void DroppedResultTakesItsQuestionAlong()
+        {
+            KotHResults r = new KotHResults(TestUtil.MakeKotH());
+            r.addQuestionResult(0);
+            r.removeLastQuestionResult();
+            r.addQuestionResult(1);
+            Assert.False(r.processAnswer(1, "red", true));
+            Assert.Equal(1, r.QuestionResults[0].Scores[0]);
         }
     }
 }
