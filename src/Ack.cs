@@ -16,6 +16,10 @@ namespace KotHBot
         private Message message;
         private List<Person> missingAcks;
         private ISocketConnection connection;
+        /// <summary>
+        /// Set once the Ack is done, so a resend tick already under way does not restart the timer.
+        /// </summary>
+        private volatile bool stopped;
 
         public Ack(Message m, List<Person> toAck)
         {
@@ -73,13 +77,14 @@ namespace KotHBot
 
         public void stopTimer()
         {
+            stopped = true;
             timer.Enabled = false;
         }
 
         public void timerFired(Object source, System.Timers.ElapsedEventArgs e)
         {
-            // The timer is paused while resending and restarted in finally, so a slow send cannot
-            // overlap the next tick, and a failed send still retries.
+            // The timer is paused while resending and restarted in finally unless the Ack was stopped
+            // meanwhile, so a slow send cannot overlap the next tick, and a failed send still retries.
             timer.Enabled = false;
             // Locks on the same list ackReceived removes from, so the foreach is never changed
             // mid-loop.
@@ -100,7 +105,7 @@ namespace KotHBot
                 }
                 finally
                 {
-                    timer.Enabled = true;
+                    timer.Enabled = !stopped;
                 }
             }
         }
@@ -120,7 +125,7 @@ namespace KotHBot
                 }
                 finally
                 {
-                    timer.Enabled = true;
+                    timer.Enabled = !stopped;
                 }
             }
         }
@@ -137,7 +142,7 @@ namespace KotHBot
                 missingAcks.Remove(p);
                 if (missingAcks.Count == 0)
                 {
-                    timer.Enabled = false;
+                    stopTimer();
                     stop = true;
                 }
             }

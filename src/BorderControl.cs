@@ -30,7 +30,7 @@ class BorderControl : UserControl
             {
                 _borderWidth = value;
                 _borderDoubleWidth = _borderWidth + _borderWidth;
-                this.Size = this.Size;    // When the width of the border changes, the size of the control doesn't change, so we let it know that the correct padding lengths to account for the new border widths.
+                OnResize(EventArgs.Empty);    // The size of the control doesn't change with the border, so the child is placed again for the new border width.
             }
         }
         get

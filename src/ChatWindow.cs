@@ -60,7 +60,9 @@ namespace KotHBot
             this.groupBoxVisible = true;
             markChangingVisible = displayMarkChanging;
             // Must come after groupBoxVisible is set to true. It only acts when the requested
-            // visibility differs from the stored flag.
+            // visibility differs from the stored flag, so the box is hidden first and shown again
+            // for a game, which also hides the marks when they are not wanted.
+            changeGroupBoxVisibility(false, displayMarkChanging);
             changeGroupBoxVisibility((kip != null), displayMarkChanging);
             confirmExit = true;
             beginClosing = false;
@@ -817,6 +819,7 @@ namespace KotHBot
             MoreAnswersDialog md = new MoreAnswersDialog(this.kothInProgress, currentPerson.KothResults.QuestionResults[this.kothListView.SelectedIndices[0]], 
                 this.kothListView.Items[this.kothListView.SelectedIndices[0]].Text, currentPerson.Name, this.kothListView.SelectedIndices[0]);
             md.ShowDialog();
+            md.Dispose();
             redrawGroupBox();
         }
 
@@ -866,11 +869,11 @@ namespace KotHBot
 
             if (e.Index == this.chatTabControl.SelectedIndex)
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.White), headerRect);
+                e.Graphics.FillRectangle(Brushes.White, headerRect);
             }
             else
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), headerRect);
+                e.Graphics.FillRectangle(Brushes.LightGray, headerRect);
             }
                         
             if (e.Index == chatTabControl.SelectedIndex)
@@ -899,6 +902,8 @@ namespace KotHBot
             Brush titleBrush = new SolidBrush(c);
 
             e.Graphics.DrawString(this.chatTabControl.TabPages[e.Index].Text, (e.Index == this.chatTabControl.SelectedIndex) ? underlineFont : normalFont, titleBrush, headerRect, sf);
+            titleBrush.Dispose();
+            sf.Dispose();
         }
 
         /// <summary>

@@ -291,7 +291,7 @@ namespace KotHBot {
 		/// </summary>
 		public ChatBox TimeDisplayBox {
 			get {
-				return chatbox;
+				return timeDisplayBox;
 			}
 			set {
 				this.timeDisplayBox = value;

@@ -99,6 +99,7 @@ namespace KotHBot.Dialogs
                             okClicked = false;
                             e.Cancel = true;
                         }
+                        dig.Dispose();
                     }
                     else
                         password = null;

@@ -342,6 +342,7 @@ namespace KotHBot.Dialogs {
         private void init(string directory, bool isRunning) {
             InitializeComponent();
             saveFileDialog1.Filter = "Text Files|*.txt";
+            saveFileDialog1.InitialDirectory = directory;
             string fileName = koth.Title;
             // These are the characters Windows forbids in file names: both slashes become spaces
             // and the rest are dropped. In results mode, the title "Round 1/2: Music" becomes
@@ -456,13 +457,12 @@ namespace KotHBot.Dialogs {
                                     f.Write("[Host]: ");
                                 }
                                 // Only players with a non-zero score in a slot are named on that
-                                // slot's row.
+                                // slot's row, separated by commas.
+                                string separator = "";
                                 for (int k = 0; k < kip.Participants.Count; k++) {
                                     if (kip.Participants[k].KothResults.QuestionResults[directIndex].Scores[j] != 0) {
-                                        f.Write(kip.Participants[k].Name + " " + Util.getSignedString(kip.Participants[k].KothResults.QuestionResults[directIndex].Scores[j]));
-                                        if (k != kip.Participants.Count - 1) {
-                                            f.Write(", ");
-                                        }
+                                        f.Write(separator + kip.Participants[k].Name + " " + Util.getSignedString(kip.Participants[k].KothResults.QuestionResults[directIndex].Scores[j]));
+                                        separator = ", ";
                                     }
                                 }
                                 f.WriteLine();
