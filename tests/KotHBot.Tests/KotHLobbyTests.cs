@@ -81,7 +81,7 @@ namespace KotHBot.Tests
             Assert.Contains("Capital of France?", kothText(a));
             a.chatTextEntered(a.AnswerWindows.ChatBoxes[0], "paris");
             b.chatTextEntered(b.AnswerWindows.ChatBoxes[0], "// paris maybe");
-            TestUtil.WaitFor(() => h.AnswerWindows.getChatWithTabTitle("Bob").getChatText().Contains("// paris maybe"));
+            TestUtil.WaitFor(() => h.AnswerWindows.getChatWithTabTitle("Bob").getChatText().Contains("// paris maybe") && h.AnswerWindows.getChatWithTabTitle("Ann").getChatText().Contains("paris"));
             Assert.Equal(1, h.KotHInProgress["Ann"].KothResults.QuestionResults[0].TotalScore);
             Assert.Equal(0, h.KotHInProgress["Bob"].KothResults.QuestionResults[0].TotalScore);
 
