@@ -40,16 +40,16 @@ namespace KotHBot.Dialogs
             helpButton.Location = new Point(helpButton.Location.X, helpButton.Location.Y + (numRows - 1) * VERT_OFFSET);
             Size = new Size(Size.Width, Size.Height + (numRows - 1) * VERT_OFFSET);
 
-            int[] boxX = new int[] { 8, 152 };
-            int[] boxY = new int[] { 15, 15 };
-            int[] labelX2 = new int[] { 109, 253 };
-            int[] labelY2 = new int[] { 12, 12 };
+            int[] labelX = new int[] { 8, 152 };
+            int[] labelY = new int[] { 15, 15 };
+            int[] boxX = new int[] { 109, 253 };
+            int[] boxY = new int[] { 12, 12 };
 
             for (int a = 0; a < kip.Participants.Count; a++)
             {
                 TextBox newBox = new TextBox();
                 // Even indexes go in the left column and odd in the right; a / 2 picks the row.
-                newBox.Location = new Point(labelX2[a % 2], labelY2[a % 2] + VERT_OFFSET * (a / 2));
+                newBox.Location = new Point(boxX[a % 2], boxY[a % 2] + VERT_OFFSET * (a / 2));
                 // markBox_Leave reads the participant index back from the digits after "box", so
                 // this name format must stay.
                 newBox.Name = "box" + a;
@@ -64,7 +64,7 @@ namespace KotHBot.Dialogs
 
                 Label newLab = new Label();
                 newLab.AutoEllipsis = true;
-                newLab.Location = new Point(boxX[a % 2], boxY[a % 2] + VERT_OFFSET * (a / 2));
+                newLab.Location = new Point(labelX[a % 2], labelY[a % 2] + VERT_OFFSET * (a / 2));
                 newLab.Name = "label" + a;
                 newLab.Size = new System.Drawing.Size(95, 17);
                 newLab.Text = kip.Participants[a].Name;
@@ -85,7 +85,7 @@ namespace KotHBot.Dialogs
         void markBox_Leave(object sender, EventArgs e)
         {
             TextBox tb = (TextBox)sender;
-            int index = int.Parse(((TextBox)sender).Name.Substring(3));
+            int index = int.Parse(tb.Name.Substring(3));
 
             int oldPoints = kip.Participants[index].KothResults.Tiebreaker;
             int points = oldPoints;
