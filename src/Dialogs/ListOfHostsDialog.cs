@@ -89,17 +89,17 @@ namespace KotHBot.Dialogs
                 {
                     if (selection.password)
                     {
-                        EnterPasswordDialog dig = new EnterPasswordDialog();
-                        if (dig.ShowDialog() == DialogResult.OK)
+                        EnterPasswordDialog dialog = new EnterPasswordDialog();
+                        if (dialog.ShowDialog() == DialogResult.OK)
                         {
-                            password = dig.Password;
+                            password = dialog.Password;
                         }
                         else
                         {
                             okClicked = false;
                             e.Cancel = true;
                         }
-                        dig.Dispose();
+                        dialog.Dispose();
                     }
                     else
                         password = null;
@@ -124,8 +124,8 @@ namespace KotHBot.Dialogs
         {
             try
             {
-                Message m1 = new Message(Message.Types.IAmClient);
-                connection.BeginSend(Util.getMessageAsBytes(m1));
+                Message m = new Message(Message.Types.IAmClient);
+                connection.BeginSend(Util.getMessageAsBytes(m));
             }
             catch
             {

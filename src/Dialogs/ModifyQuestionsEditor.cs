@@ -59,13 +59,13 @@ namespace KotHBot.Dialogs {
         /// </summary>
         private void populateQuestionList() {
             questionListBox.Items.Clear();
-            String previous;
+            String entryText;
             for(int i = 0;i < questions.Count;++i) {
-                previous = questions[i].Properties.QuestionNumberString + (questions[i].Properties.BeenAsked ? " [a]" : "");
+                entryText = questions[i].Properties.QuestionNumberString + (questions[i].Properties.BeenAsked ? " [a]" : "");
                 if(kip != null && i < oldCount) {
-                    previous += " [old]";
+                    entryText += " [old]";
                 }
-                questionListBox.Items.Add(previous);
+                questionListBox.Items.Add(entryText);
             }
         }
         /// <summary>
@@ -308,10 +308,10 @@ namespace KotHBot.Dialogs {
                     questions[start].Properties.QuestionNumber -= 1;
                     start--;
                 }
-                int nind = questionListBox.SelectedIndex;
+                int oldIndex = questionListBox.SelectedIndex;
                 populateQuestionList();
                 // The base moves down by the size of the group it passed.
-                questionListBox.SelectedIndex = nind + qs.Count;
+                questionListBox.SelectedIndex = oldIndex + qs.Count;
             } else {
                 int index = questionListBox.SelectedIndex;      // grab the selected index
                 questions[index].Properties.BonusLayers += 1;

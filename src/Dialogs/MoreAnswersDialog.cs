@@ -123,21 +123,21 @@ namespace KotHBot.Dialogs {
                 }
             }
             // Read the entry again because the save above may have created or replaced it.
-            QuestionResultsWithName activeqrn2;
+            QuestionResultsWithName latestqrn;
             if(isNew) {
-                activeqrn2 = kip.getPendingNewMark(playerName);
+                latestqrn = kip.getPendingNewMark(playerName);
             } else {
-                activeqrn2 = kip.getPendingChange(kip.QuestionsAsked[index], playerName);
+                latestqrn = kip.getPendingChange(kip.QuestionsAsked[index], playerName);
             }
             QuestionResults activeqr;
-            if(activeqrn2 == null) {
+            if(latestqrn == null) {
                 activeqr = oldqrn;
             } else {
-                activeqr = activeqrn2.qr;
+                activeqr = latestqrn.qr;
             }
             // For new marks, a pending entry equal to the saved scores counts as no change, so
             // Undo stays disabled.
-            if(activeqrn2 == null || (isNew && oldqrn.areScoresEqual(activeqrn2.qr))) {
+            if(latestqrn == null || (isNew && oldqrn.areScoresEqual(latestqrn.qr))) {
                 undoChangesButton.Enabled = false;
             } else {
                 undoChangesButton.Enabled = true;
