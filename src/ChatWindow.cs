@@ -38,7 +38,7 @@ namespace KotHBot
         /// </summary>
         private List<bool> unreadTab;
         private List<bool> answeredQ;
-        private Font underlineFont;
+        private Font boldFont;
         private Font normalFont;
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace KotHBot
             answeredQ = new List<bool>();
             answerLabels = new List<Label>();
             answerBoxes = new List<TextBox>();
-            underlineFont = new Font(chatTabControl.Font.FontFamily, chatTabControl.Font.Size, FontStyle.Bold, chatTabControl.Font.Unit);
+            boldFont = new Font(chatTabControl.Font.FontFamily, chatTabControl.Font.Size, FontStyle.Bold, chatTabControl.Font.Unit);
             normalFont = new Font(chatTabControl.Font.FontFamily, chatTabControl.Font.Size, FontStyle.Regular, chatTabControl.Font.Unit);
 
             answerLabels.Add(answer0Label);
@@ -901,7 +901,7 @@ namespace KotHBot
             }
             Brush titleBrush = new SolidBrush(c);
 
-            e.Graphics.DrawString(this.chatTabControl.TabPages[e.Index].Text, (e.Index == this.chatTabControl.SelectedIndex) ? underlineFont : normalFont, titleBrush, headerRect, sf);
+            e.Graphics.DrawString(this.chatTabControl.TabPages[e.Index].Text, (e.Index == this.chatTabControl.SelectedIndex) ? boldFont : normalFont, titleBrush, headerRect, sf);
             titleBrush.Dispose();
             sf.Dispose();
         }

@@ -107,7 +107,7 @@ namespace KotHBot {
 		/// framework for running it.  The people with there
 		/// own objects are added later.
 		/// </summary>
-		/// <param name="k">The draught chosen.</param>
+		/// <param name="k">The KotH chosen.</param>
 		/// <param name="chat">The ChatBox for private host messages.</param>
 		/// <param name="thehost">The host Person that is running this KotH.</param>
 		public KotHInProgress(KotH k, ChatBox chat, Person thehost, MainWindow mw) {
@@ -363,7 +363,7 @@ namespace KotHBot {
 		/// being kept with this KotH.  They should be set to this
 		/// KotH's id (KothResults).
 		/// </summary>
-		/// <param name="p">The Person to look up.</param>
+		/// <param name="p">The Person to add.</param>
 		public void addPerson(Person p) {
 			participants.Add(p);
 			p.KothResults = new KotHResults(koth);
@@ -758,26 +758,26 @@ namespace KotHBot {
 		/// </summary>
 		private void printResultsToChat() {
 			if(participants.Count == 0) return;
-			List<QuestionResults> removals = new List<QuestionResults>();
+			List<QuestionResults> results = new List<QuestionResults>();
 			for(int i=0; i<participants.Count; i++) {
-				removals.Add(new QuestionResults(participants[i].Name, participants[i].KothResults.getQuestionScore(questionsAsked.Count-1), 0));
+				results.Add(new QuestionResults(participants[i].Name, participants[i].KothResults.getQuestionScore(questionsAsked.Count-1), 0));
 			}
-			removals.Sort(new Comparison<QuestionResults>(QuestionResults.Compare));
+			results.Sort(new Comparison<QuestionResults>(QuestionResults.Compare));
 			// The list is non-empty because of the early return above. Participants with equal
 			// points are grouped onto one line, for example "+2 points to A, C".
-			StringBuilder curString = new StringBuilder(Util.getSignedString(removals[0].pts) + " points to " + removals[0].name);
+			StringBuilder curString = new StringBuilder(Util.getSignedString(results[0].pts) + " points to " + results[0].name);
 			ChatMessage msg;
-			int currentPts = removals[0].pts;
-			for(int i=1; i<removals.Count; i++) {
-				if(removals[i].pts != currentPts) {
+			int currentPts = results[0].pts;
+			for(int i=1; i<results.Count; i++) {
+				if(results[i].pts != currentPts) {
 					msg = new ChatMessage(MainWindow.PROGRAM_NAME, curString.ToString());
 					msg.Special = ChatMessage.EnumSpecialMessages.BotMessage;
 					this.chatbox.addMessageToChat(msg);
-					currentPts = removals[i].pts;
-					curString = new StringBuilder(Util.getSignedString(removals[i].pts) + " points to " + removals[i].name);
+					currentPts = results[i].pts;
+					curString = new StringBuilder(Util.getSignedString(results[i].pts) + " points to " + results[i].name);
 				}
 				else {
-					curString.Append(", ").Append(removals[i].name);
+					curString.Append(", ").Append(results[i].name);
 				}
 			}
 			msg = new ChatMessage(MainWindow.PROGRAM_NAME, curString.ToString());
