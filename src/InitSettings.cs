@@ -41,7 +41,7 @@ namespace KotHBot
             lastPortUsed = 13370;
             lastNameUsed = "";
             // Window positions and sizes start at -1 rather than a real coordinate or size.
-            lobbyX = lobbyY = lobbyH = LobbyW = answerX = answerY = answerH = answerW = -1;
+            lobbyX = lobbyY = lobbyH = lobbyW = answerX = answerY = answerH = answerW = -1;
             // Question, text and score column widths are not set here and start at 0.
             responseHeight = 285;
             leaderboardHeight = 305;

@@ -47,7 +47,7 @@ namespace KotHBot
         {
             updated = null;
             addToEnd = null;
-            updated = null;
+            updatedIndices = null;
         }
 
         public KotHUpdate(List<Question> toUpdate, List<int> indices, List<Question> toAdd)

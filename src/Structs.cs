@@ -92,7 +92,7 @@ namespace KotHBot
         {
             bool found = false;
             foreach (Answer aa in Answers)
-                if ((object)aa == (object)a)
+                if (aa == a)
                     found = true;
             if (!found)
                 Answers.Add(a);

@@ -306,9 +306,7 @@ namespace KotHBot
             IFormatter formatter = new BinaryFormatter();
             formatter.Binder = new MessageBinder();
             MemoryStream stream = new MemoryStream(b);
-            Message m;
-            m = (Message)formatter.Deserialize(stream);
-            return m;
+            return (Message)formatter.Deserialize(stream);
         }
 
         /// <summary>
